@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32;
-using WpfApplication1;
 using System.Data.SQLite;
 using System.Media;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -251,7 +251,7 @@ namespace JalraTro
                         StoreMarkedQuestions(Quesions_Counter, "K");
                         StoreResult(Quesions_Counter, "K", "K:M");
                     }
-                    else if (Option_D_Radio_button.IsChecked == true)
+                    else if (Option_L_Radio_button.IsChecked == true)
                     {
                         StoreMarkedQuestions(Quesions_Counter, "L");
                         StoreResult(Quesions_Counter, "L", "L:M");
@@ -315,7 +315,7 @@ namespace JalraTro
                     {
                         StoreResult(Quesions_Counter, "K", "K");
                     }
-                    else if (Option_D_Radio_button.IsChecked == true)
+                    else if (Option_L_Radio_button.IsChecked == true)
                     {
                         StoreResult(Quesions_Counter, "L", "L");
                     }
@@ -586,11 +586,9 @@ namespace JalraTro
         private void End_Exam_Button_First_Screen(object sender, RoutedEventArgs e)
         {
             Button_Exit = true;
-            // The flag is set before closing so close handlers can tell this exit apart; a new
-            // main screen is then opened.
+            // The flag is set before closing so close handlers can tell this exit apart; OnClosing
+            // opens the new main screen.
             this.Close();
-            MainScreen main = new MainScreen();
-            main.Show();
 
         }
 
@@ -718,6 +716,9 @@ namespace JalraTro
                 RetrieveQuestions(check);
             }
             //Here Starts the watch of time
+            // Removing the handler before adding it keeps it attached once, although InitilizeQuiz
+            // runs at window load and again on Begin.
+            dispatcherTimer.Tick -= dispatcherTimer_Tick;
             dispatcherTimer.Tick += dispatcherTimer_Tick;
             // A one second interval matches the one unit that each tick takes off time.
             dispatcherTimer.Interval = new TimeSpan(0, 0, 1);

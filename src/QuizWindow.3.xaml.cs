@@ -282,6 +282,7 @@ namespace JalraTro
                         {
                             if (File.Exists(Option_D_CheckBox_button1_Content.Text.ToString()))
                             {
+                                SetAnswersImage(Option_D_CheckBox_button1_Content.Text.ToString(), "CD");
                                 Option_D_CheckBox_button1_Content.Text = "";
                             }
                             else
@@ -294,6 +295,7 @@ namespace JalraTro
                         {
                             if (File.Exists(Option_E_CheckBox_button1_Content.Text.ToString()))
                             {
+                                SetAnswersImage(Option_E_CheckBox_button1_Content.Text.ToString(), "CE");
                                 Option_E_CheckBox_button1_Content.Text = "";
                             }
                             else
@@ -507,7 +509,7 @@ namespace JalraTro
                         {
                             if (File.Exists(Option_B_Radio_button_Content.Text.ToString()))
                             {
-                                SetAnswersImage(Option_B_Radio_button_Content.Text.ToString(), "Rb");
+                                SetAnswersImage(Option_B_Radio_button_Content.Text.ToString(), "RB");
                                 Option_B_Radio_button_Content.Text = "";
                             }
                             else

@@ -456,6 +456,8 @@ namespace JalraTro
               {
                   _ChildItems = new TreeViewItem[TotalQuestions];
                   TreeViewItem item = new TreeViewItem();
+                  // The question items get this window's own mouse handlers through their style.
+                  item.ItemContainerStyle = CreateTreeViewItemStyle();
                   string[] spilt = { " - " };
                   int count = 0;
                   item.Header = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
@@ -611,10 +613,6 @@ namespace JalraTro
                       // throws, and the catch falls back to the whole name as the title.
                       Paper_Name.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
                       txttitle.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[1].ToString() : HelperVariables.PaperName;
-
-                      // TreeViewControl Item Registercalss 
-
-                      EventManager.RegisterClassHandler(typeof(TreeViewItem), UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(treeViewItem_MouseLeftButtonDown), true);
                   }
                   catch (Exception)
                   {
@@ -633,6 +631,9 @@ namespace JalraTro
                   Exam_Sub_Header.Text = "Exam : " + _Paper_Name + "\nTitle   : " + txttitle.Text + "\n";
 
               }
+              // The window has its handle once loaded. Without the system menu it has no close box.
+              IntPtr handle = new System.Windows.Interop.WindowInteropHelper(this).Handle;
+              SetWindowLong(handle, GWL_STYLE, GetWindowLong(handle, GWL_STYLE) & ~WS_SYSMENU);
           }
 
           /// <summary>
@@ -647,7 +648,7 @@ namespace JalraTro
               // The argument order must match the column order of ResultHistory: name, date,
               // paper, time, elapsed time, passing score, score, grade, total, correct, incorrect,
               // attempted.
-              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), Result_Paper_Name.Text.ToString(), Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.IncorrectAnswer.ToString(), GetResults.AttemptAnswered.ToString());
+              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), Result_Paper_Name.Text.ToString(), Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.WrongeAnswer.ToString(), GetResults.AttemptAnswered.ToString());
 
               DeleteTemporaryTables();
               MainScreen Home = new MainScreen();

@@ -867,41 +867,47 @@ namespace JalraTro
         /// </summary>
         private void Summary_DataGrid_Selection_Changed(object sender, SelectionChangedEventArgs e)
         {
-
-            var selectedItem = Summary_DataGrid_MarkedQuestions.SelectedItem;
-            // Cells 0, 2 and 3 are taken to be No, Questions and Marked. That matches ShowSummary
-            // only if a selection covers all the row's cells; there is no try here, so a bad index
-            // throws into the dispatcher.
-            var cell = Summary_DataGrid_MarkedQuestions.SelectedCells[0];
-            var qid = ((cell.Column.GetCellContent(selectedItem) as TextBlock).Text);
-
-            var cell2 = Summary_DataGrid_MarkedQuestions.SelectedCells[2];
-            var Questions = ((cell2.Column.GetCellContent(selectedItem) as TextBlock).Text);
-
-            var cell3 = Summary_DataGrid_MarkedQuestions.SelectedCells[3];
-            var MarkedForReview = ((cell3.Column.GetCellContent(selectedItem) as TextBlock).Text);
-
-            if (MarkedForReview.Equals("Marked"))
+            try
             {
-                Mark_for_review_check_box.IsChecked = true;
+                var selectedItem = Summary_DataGrid_MarkedQuestions.SelectedItem;
+                // Cells 0, 2 and 3 are taken to be No, Questions and Marked. That matches ShowSummary
+                // only if a selection covers all the row's cells. A bad index, as when ShowSummary
+                // rebinds the grid and no cell is selected, is caught and logged.
+                var cell = Summary_DataGrid_MarkedQuestions.SelectedCells[0];
+                var qid = ((cell.Column.GetCellContent(selectedItem) as TextBlock).Text);
+
+                var cell2 = Summary_DataGrid_MarkedQuestions.SelectedCells[2];
+                var Questions = ((cell2.Column.GetCellContent(selectedItem) as TextBlock).Text);
+
+                var cell3 = Summary_DataGrid_MarkedQuestions.SelectedCells[3];
+                var MarkedForReview = ((cell3.Column.GetCellContent(selectedItem) as TextBlock).Text);
+
+                if (MarkedForReview.Equals("Marked"))
+                {
+                    Mark_for_review_check_box.IsChecked = true;
+                }
+                else
+                {
+                    Mark_for_review_check_box.IsChecked = false;
+                }
+                // Cell 0 is the 1-based row number from ShowSummary, not a question id. It drives the
+                // "Q n)" label, while the real id comes from SummaryQid.
+                Display_Counter = Convert.ToInt32(qid);
+                Current_Question_Label.Text = Display_Counter.ToString(); ;
+                Question_No_TextBlock.Text = "Q " + Display_Counter + ")";
+
+                int index = Summary_DataGrid_MarkedQuestions.SelectedIndex;
+
+                Quesions_Counter = SummaryQid[index];
+                RetrieveQuestions(Convert.ToInt32(SummaryQid[index]));
+                SummaryDataGrid.Visibility = Visibility.Hidden;
+                Quiz_Grid.Visibility = Visibility.Visible;
+                TreeViewer.Visibility = Visibility.Visible;
             }
-            else
+            catch (Exception Ex)
             {
-                Mark_for_review_check_box.IsChecked = false;
+                Logger.WriteLog("Exception in Getting values from Summary DataGrid  { " + Ex + " }");
             }
-            // Cell 0 is the 1-based row number from ShowSummary, not a question id. It drives the
-            // "Q n)" label, while the real id comes from SummaryQid.
-            Display_Counter = Convert.ToInt32(qid);
-            Current_Question_Label.Text = Display_Counter.ToString(); ;
-            Question_No_TextBlock.Text = "Q " + Display_Counter + ")";
-
-            int index = Summary_DataGrid_MarkedQuestions.SelectedIndex;
-
-            Quesions_Counter = SummaryQid[index];
-            RetrieveQuestions(Convert.ToInt32(SummaryQid[index]));
-            SummaryDataGrid.Visibility = Visibility.Hidden;
-            Quiz_Grid.Visibility = Visibility.Visible;
-            TreeViewer.Visibility = Visibility.Visible;
         }
         private void Summary_data_grid_auto_generated_columns(object sender, EventArgs e)
         {
@@ -923,6 +929,7 @@ namespace JalraTro
 
                 QidArrayList.Clear();
                 QuesionsArrayList.Clear();
+                SummaryQid.Clear();
                 SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqliteConnection.Open();
 
@@ -935,9 +942,8 @@ namespace JalraTro
                     QidArrayList.Add(SQLiteDataReader221.GetInt32(0).ToString());
 
                     QuesionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
-                    // SummaryQid is appended to and never cleared here. The selection handler
-                    // indexes it by grid row, so that lookup matches the current table only on the
-                    // first summary built in a session.
+                    // SummaryQid is cleared above, so the selection handler's lookup by grid row
+                    // matches the table built here.
                     SummaryQid.Add(SQLiteDataReader221.GetInt32(0));
                 }
                 SQLiteDataReader221.Close();

@@ -56,12 +56,12 @@ namespace JalraTro {
                 dt.Columns.Add("Total Time");
                 dt.Columns.Add("Elapsed Time");
                 dt.Columns.Add("Date");
+                dt.Columns.Add("Correct");
+                dt.Columns.Add("Incorrect");
+                dt.Columns.Add("Answered");
 
                 while (dataReader.Read()) {
-                    dt.Rows.Add(dataReader.GetString(0) ?? "", dataReader.GetString(2) ?? "", dataReader.GetString(5), dataReader.GetString(6), dataReader.GetString(8), dataReader.GetString(7), dataReader.GetString(3), dataReader.GetString(4), dataReader.GetString(1));
-                    corrct = dataReader.GetString(9);
-                    incorrect = dataReader.GetString(10);
-                    answered = dataReader.GetString(11);
+                    dt.Rows.Add(dataReader.GetString(0) ?? "", dataReader.GetString(2) ?? "", dataReader.GetString(5), dataReader.GetString(6), dataReader.GetString(8), dataReader.GetString(7), dataReader.GetString(3), dataReader.GetString(4), dataReader.GetString(1), dataReader.GetString(9), dataReader.GetString(10), dataReader.GetString(11));
                 }
                 DataGrid_MarkedQuestions.DataContext = null;
                 DataGrid_MarkedQuestions.DataContext = dt.DefaultView;
@@ -85,6 +85,9 @@ namespace JalraTro {
                 Exam_Elapsed_Time.Content = (DataGrid_MarkedQuestions.SelectedCells[7].Column.GetCellContent(item) as TextBlock).Text;
                 Result_Date.Content = (DataGrid_MarkedQuestions.SelectedCells[8].Column.GetCellContent(item) as TextBlock).Text;
                 Total_Question_In_Paper.Content = (DataGrid_MarkedQuestions.SelectedCells[4].Column.GetCellContent(item) as TextBlock).Text;
+                corrct = (DataGrid_MarkedQuestions.SelectedCells[9].Column.GetCellContent(item) as TextBlock).Text;
+                incorrect = (DataGrid_MarkedQuestions.SelectedCells[10].Column.GetCellContent(item) as TextBlock).Text;
+                answered = (DataGrid_MarkedQuestions.SelectedCells[11].Column.GetCellContent(item) as TextBlock).Text;
                 Total_InCorrect.Content = (Convert.ToInt32(answered) - Convert.ToInt32(corrct)).ToString();
                 Total_Correct.Content = corrct;
                 Total_Answered.Content = answered;

@@ -244,8 +244,8 @@ namespace JalraTro
 
        
         /// <summary>
-        /// Question numbering continues from the previous import in the same session, because count
-        /// is never reset. QuestionId is therefore unique per window instance, not per paper.
+        /// The QuestionId worker_DoWork gives each question. It starts at 1 for every import, so a
+        /// paper's questions are numbered 1 to its count, as the exam looks them up.
         /// </summary>
         private int count = 1;
         
@@ -500,6 +500,7 @@ namespace JalraTro
         {
             try
             {
+            count = 1;
 
               
             string OPTA = "NA";

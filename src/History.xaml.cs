@@ -86,7 +86,6 @@ namespace JalraTro {
                 Result_Date.Content = (DataGrid_MarkedQuestions.SelectedCells[8].Column.GetCellContent(item) as TextBlock).Text;
                 Total_Question_In_Paper.Content = (DataGrid_MarkedQuestions.SelectedCells[4].Column.GetCellContent(item) as TextBlock).Text;
                 corrct = (DataGrid_MarkedQuestions.SelectedCells[9].Column.GetCellContent(item) as TextBlock).Text;
-                incorrect = (DataGrid_MarkedQuestions.SelectedCells[10].Column.GetCellContent(item) as TextBlock).Text;
                 answered = (DataGrid_MarkedQuestions.SelectedCells[11].Column.GetCellContent(item) as TextBlock).Text;
                 Total_InCorrect.Content = (Convert.ToInt32(answered) - Convert.ToInt32(corrct)).ToString();
                 Total_Correct.Content = corrct;

@@ -702,6 +702,8 @@ namespace JalraTro
             InitilizeTreeViewer(total_Question, HelperVariables.PaperName);
             //Reset the Previous_Button Status;
             Previous_Button.IsEnabled = false;
+            // Options that the question loaded at window load collapsed are shown again.
+            Reset_Buttons();
             //Below two line are very necessary don't remove it.Otherwise exam won't started
             if (Properties.Settings.Default.IsRnadom.Equals("1"))
             {
@@ -754,8 +756,9 @@ namespace JalraTro
             // first tick.
             if (time == 0)
             {
-                MaterialMessageBox.Show("Finished", "Time`s Up!");
+                // Stopped before the box: it is modal, and the timer would tick on below zero under it.
                 dispatcherTimer.Stop();
+                MaterialMessageBox.Show("Finished", "Time`s Up!");
                 GetFinalizeResult();
             }
             // This text is overwritten a few lines below by the padded form, so only the second

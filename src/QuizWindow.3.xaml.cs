@@ -124,7 +124,7 @@ namespace JalraTro
                     // ".jpg" or ".jpeg" (case-sensitive) are taken as the image and the rest are
                     // joined with no separator. For example, "Intro|pic.jpg|More\n" gives the text
                     // "IntroMore\n" and the image "pic.jpg". If several segments match, the last
-                    // one wins.
+                    // one wins. The image is trimmed of the "\n" that ends the last segment.
                     if (str6.Contains("|"))
                     {
                         try
@@ -134,7 +134,7 @@ namespace JalraTro
                             {
                                 if (str33[k].ToString().Contains(".jpg") || str33[k].ToString().Contains(".jpeg"))
                                 {
-                                    ExplanationImageList = str33[k].ToString();
+                                    ExplanationImageList = str33[k].ToString().Trim();
                                 }
                                 else
                                 {
@@ -225,7 +225,7 @@ namespace JalraTro
                         // it is missing. The second argument of SetAnswersImage names the target:
                         // the letter 'C' for checkbox or 'R' for radio, followed by the option
                         // letter.
-                        if (Option_A_CheckBox_button1_Content.Text.ToString().Contains(".jpg") || Option_A_CheckBox_button1_Content.Text.ToString().Contains(".jpeg"))
+                        if (Option_A_CheckBox_button1_Content.Text.ToString().ToLower().Contains(".jpg") || Option_A_CheckBox_button1_Content.Text.ToString().ToLower().Contains(".jpeg"))
                         {
                             if (File.Exists(Option_A_CheckBox_button1_Content.Text.ToString()))
                             {

@@ -340,7 +340,7 @@ namespace JalraTro
 
             if (IsCommingBack_FromMarkedReview_Quesions == 1)
             {
-                if (Mark_for_review_check_box.IsChecked == true)
+                if (Mark_for_review_check_box.IsChecked == false)
                 {
                     RemoveMarkedQuestionOnceItReview(Quesions_Counter);
                     RemoveMarkedQuestionOnceItReview(Quesions_Counter);
@@ -349,8 +349,8 @@ namespace JalraTro
                 }
             }
             // Labels are compared as text, so the summary opens when the shown question number
-            // equals the total.
-            if (Current_Question_Label.Text.ToString().Equals(Total_Question_TextBlock.Text.ToString()))
+            // equals the total, unless Previous drives this handler only to store the answer.
+            if (IsPreviousClicked == false && Current_Question_Label.Text.ToString().Equals(Total_Question_TextBlock.Text.ToString()))
             {
                 ShowSummary();
                 ShowSummary();
@@ -405,6 +405,8 @@ namespace JalraTro
             // so time spent in the dialog is not counted.
             if (MaterialMessageBox.ShowWithCancel("Are you sure you want to exit?", "JalraTro").ToString().Equals("OK"))
             {
+                // The answer on screen is stored before the summary or the result reads Result.
+                NextButtonLogicForTreeViewNavigation();
                 // On the summary screen, confirming ends the exam; before that, confirming only
                 // moves on to the summary while the timer keeps running.
                 if (End_Exam_Confirmed == true)
@@ -759,6 +761,7 @@ namespace JalraTro
                 // Stopped before the box: it is modal, and the timer would tick on below zero under it.
                 dispatcherTimer.Stop();
                 MaterialMessageBox.Show("Finished", "Time`s Up!");
+                NextButtonLogicForTreeViewNavigation();
                 GetFinalizeResult();
             }
             // This text is overwritten a few lines below by the padded form, so only the second

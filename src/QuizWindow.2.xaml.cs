@@ -450,7 +450,8 @@ namespace JalraTro
 
             SQLiteDataReader Getreader = GetCommand.ExecuteReader();
             // If there are several Result rows for qid, the last one wins for both the answer and
-            // the mark; with no row, str stays empty and nothing is checked.
+            // the mark; with no row, str stays empty, nothing is checked and the flag stays false.
+            Retrieve_Question_Initials = false;
             while (Getreader.Read())
             {
                 str = Getreader.GetString(0);

@@ -180,6 +180,8 @@ namespace JalraTro
         /// </summary>
         private void ReviewMarked_Button_Click(object sender, RoutedEventArgs e)
         {
+            // A row loads another question, so the answer on screen is stored first.
+            NextButtonLogicForTreeViewNavigation();
             DataGrid_MarkedQuestions.DataContext = null;
             DataGrid_MarkedQuestions.DataContext = null;
             DataGrid_MarkedQuestions.DataContext = null;
@@ -207,6 +209,7 @@ namespace JalraTro
         {
 
             MarkedQuestionGrid.Visibility = Visibility.Hidden;
+            TreeViewer.Visibility = Visibility.Visible;
 
 
 
@@ -220,16 +223,17 @@ namespace JalraTro
         {
             try
             {
-                Reset_Buttons();
                 var selectedItem = DataGrid_MarkedQuestions.SelectedItem;
                 var cell1 = DataGrid_MarkedQuestions.SelectedCells[0];
                 // The grid's column order is assumed: cell 0 holds the question id and cell 2 the
                 // question text. SelectedCells is empty when the selection is cleared, for example
-                // after the DataContext reset, and the resulting exception is caught and logged.
+                // after the DataContext reset, and the resulting exception is caught and logged
+                // before the reset below touches the question on screen.
                 qid = ((cell1.Column.GetCellContent(selectedItem) as TextBlock).Text);
 
                 var cell2 = DataGrid_MarkedQuestions.SelectedCells[2];
                   var Questions = ((cell2.Column.GetCellContent(selectedItem) as TextBlock).Text);
+                Reset_Buttons();
                            
                 int index = DataGrid_MarkedQuestions.SelectedIndex;
                     
@@ -883,6 +887,8 @@ namespace JalraTro
 
                 var cell3 = Summary_DataGrid_MarkedQuestions.SelectedCells[3];
                 var MarkedForReview = ((cell3.Column.GetCellContent(selectedItem) as TextBlock).Text);
+                // The question shown before leaves no ticks or hidden options on the one loaded.
+                Reset_Buttons();
 
                 if (MarkedForReview.Equals("Marked"))
                 {

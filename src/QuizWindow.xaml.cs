@@ -99,12 +99,9 @@ namespace JalraTro
             else
             {
                 IsPreviousClicked = true;
-                // Off the last question, the Next handler runs first with IsPreviousClicked still
-                // true, so it can tell it is being driven from Previous.
-                if (!Current_Question_Label.Text.ToString().Equals(Total_Question_TextBlock.Text.ToString()))
-                {
-                    Next_Button_Click(sender, e);
-                }
+                // The Next handler runs first with IsPreviousClicked still true, so it stores the
+                // answer without moving on or opening the summary, on the last question too.
+                Next_Button_Click(sender, e);
                 Reset_Buttons();
 
                 if (Properties.Settings.Default.IsRnadom.Equals("1"))

@@ -637,32 +637,21 @@ namespace JalraTro
                 }
             }
 
-            // Runs only when the box is cleared and Retrieve_Question_Initials is false. Answering
-            // a question without the flag removes it from the marked list and lowers the marked
-            // count.
-            if (Mark_for_review_check_box.IsChecked == false && Retrieve_Question_Initials==false)
-            {
-                RemoveMarkedQuestionOnceItReview(Quesions_Counter);
-                RemoveMarkedQuestionOnceItReview(Quesions_Counter);
-                // The net effect is a decrease of one, floored at zero. With 3, the condition
-                // reads 3 (the variable becomes 2), the true branch reads 2, and 2 is assigned.
-                // With 0, the condition reads 0, the false branch gives 0, and 0 is assigned,
-                // overwriting the -1 left by the post-decrement.
-                Marked_Questions = Marked_Questions-- > 0 ? Marked_Questions-- : 0;
-                
-            }
             // Covers the review path where Retrieve_Question_Initials is true. Once the flag is
             // set at the top and the box stays cleared, the question is removed from the marked
-            // list here instead of in the block above.
+            // list here.
             if (IsCommingBack_FromMarkedReview_Quesions == 1)
             {
                 if (Mark_for_review_check_box.IsChecked == false)
                 {
                     RemoveMarkedQuestionOnceItReview(Quesions_Counter);
                     RemoveMarkedQuestionOnceItReview(Quesions_Counter);
-                    // Uses the same expression as above: it lowers the count by one and never
-                    // leaves it below zero.
+                    // This lowers the count by one and never leaves it below zero.
                     Marked_Questions = Marked_Questions-- > 0 ? Marked_Questions-- : 0;
+                    // The question is no longer marked, so storing it again without a reload (Back
+                    // from Review Marked, then Next) does not lower the count a second time.
+                    Retrieve_Question_Initials = false;
+                    IsCommingBack_FromMarkedReview_Quesions = 0;
                 }
             }
         }

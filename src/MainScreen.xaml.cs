@@ -225,6 +225,8 @@ namespace JalraTro
                     // gives -1 for the length and throws, which the catch reports as a bad format.
                     string outputfile = DecrFolder + outFile.Substring(indexOfLastSlash, outFile.LastIndexOf(".") - indexOfLastSlash) + ".xml";
 
+                    // An earlier import left this file hidden, and File.Create refuses a hidden file.
+                    File.Delete(outputfile);
                     FileStream fout = File.Create(outputfile);
                     fout.Write(data, 0, data.Length);
                     fout.Close();

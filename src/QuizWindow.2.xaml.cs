@@ -226,11 +226,10 @@ namespace JalraTro
                 // IndexOutOfRangeException and the outer catch then leaves the result screen
                 // hidden.
                 TimeSpan elapsed_time = new TimeSpan(Convert.ToInt32(timer_array[0]), Convert.ToInt32(timer_array[1]), Convert.ToInt32(timer_array[2]));
-                // Com_ is the configured total minus the displayed clock, so Exam_Elapsed_sec
-                // reduces back to the displayed clock value. Example: Timer 5400 and text
-                // "00:20:00" give Com_ 4200 and Exam_Elapsed_sec 1200.
+                // Com_ is the configured total minus the displayed clock, the time used. Example:
+                // Timer 5400 and text "00:20:00" give Com_ and Exam_Elapsed_sec 4200.
                 double Com_=total_paper_time.TotalSeconds- elapsed_time.TotalSeconds;
-                int Exam_Elapsed_sec = (Properties.Settings.Default.Timer - Convert.ToInt32(Com_));
+                int Exam_Elapsed_sec = Convert.ToInt32(Com_);
                 int hours_elapsed = Convert.ToInt32(Exam_Elapsed_sec) / 3600;
                 int temp_elapsed = Convert.ToInt32(Exam_Elapsed_sec) % 3600;
                 int minutes_elapsed = temp_elapsed / 60;

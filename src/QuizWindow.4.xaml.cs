@@ -57,11 +57,10 @@ namespace JalraTro
                       IsCorrectAns = Regex.Replace(IsCorrectAns, @"\s+", " ");
                       SelectAnswer = Regex.Replace(SelectAnswer, @"\s+", " ");
                       Re.Close();
-                      // Scoring here is a substring test on whitespace-collapsed, trimmed text.
-                      // For example, a stored answer "A, C" counts "C" as correct, and an empty
-                      // selection also counts as correct because every string contains the empty
-                      // string.
-                      if (IsCorrectAns.Trim().Contains(SelectAnswer.Trim()))
+                      // Scoring compares whitespace-collapsed, trimmed text for equality. Both
+                      // sides are one letter, or letters in A to M order each followed by a comma,
+                      // so for the answer "A,C," only the selection "A,C," is correct.
+                      if (IsCorrectAns.Trim().Equals(SelectAnswer.Trim()))
                       {
                           IsCorrect = "True";
                       }
@@ -648,7 +647,7 @@ namespace JalraTro
               // The argument order must match the column order of ResultHistory: name, date,
               // paper, time, elapsed time, passing score, score, grade, total, correct, incorrect,
               // attempted.
-              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), Result_Paper_Name.Text.ToString(), Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.WrongeAnswer.ToString(), GetResults.AttemptAnswered.ToString());
+              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), HelperVariables.PaperName, Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.WrongeAnswer.ToString(), GetResults.AttemptAnswered.ToString());
 
               DeleteTemporaryTables();
               MainScreen Home = new MainScreen();

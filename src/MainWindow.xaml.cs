@@ -726,7 +726,9 @@ namespace JalraTro
             dispatcherTimer.Tick += dispatcherTimer_Tick;
             // A one second interval matches the one unit that each tick takes off time.
             dispatcherTimer.Interval = new TimeSpan(0, 0, 1);
-            dispatcherTimer.Start();
+            // Quiz_Grid is hidden at window load and shown by Begin, so the clock runs from Begin.
+            if (Quiz_Grid.Visibility == Visibility.Visible)
+                dispatcherTimer.Start();
         }
 
 
@@ -760,6 +762,8 @@ namespace JalraTro
             {
                 // Stopped before the box: it is modal, and the timer would tick on below zero under it.
                 dispatcherTimer.Stop();
+                // The clock reads zero before GetFinalizeResult works out the time used from it.
+                Timer_TextBlock.Text = "00:00:00";
                 MaterialMessageBox.Show("Finished", "Time`s Up!");
                 NextButtonLogicForTreeViewNavigation();
                 GetFinalizeResult();

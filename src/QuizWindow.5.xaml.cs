@@ -347,8 +347,6 @@ namespace JalraTro
             }
             else
             {
-                // The timer runs from window load; left running it would end the exam after close.
-                dispatcherTimer.Stop();
                 e.Cancel = false;
                 new MainScreen().Show();
 

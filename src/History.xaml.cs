@@ -63,6 +63,8 @@ namespace JalraTro {
                 while (dataReader.Read()) {
                     dt.Rows.Add(dataReader.GetString(0) ?? "", dataReader.GetString(2) ?? "", dataReader.GetString(5), dataReader.GetString(6), dataReader.GetString(8), dataReader.GetString(7), dataReader.GetString(3), dataReader.GetString(4), dataReader.GetString(1), dataReader.GetString(9), dataReader.GetString(10), dataReader.GetString(11));
                 }
+                dataReader.Close();
+                con.Close();
                 DataGrid_MarkedQuestions.DataContext = null;
                 DataGrid_MarkedQuestions.DataContext = dt.DefaultView;
             }
@@ -138,8 +140,11 @@ namespace JalraTro {
             });
 
             PrintDialog printDialog = new PrintDialog();
-            if (printDialog.ShowDialog() == true)
+            if (printDialog.ShowDialog() == true) {
+                // The page goes to the printer chosen in the dialog, not the default one.
+                pd.PrinterSettings.PrinterName = printDialog.PrintQueue.FullName;
                 pd.Print();
+            }
         }
 
         public byte[] GetScreenShot(UIElement source, double scale, int quality) {
@@ -179,7 +184,9 @@ namespace JalraTro {
                 PrintCharts(Grid_To_Print);
 
             }
-            catch {
+            catch (Exception ex) {
+                Logger.WriteLog("Error in Printing { " + ex + " }");
+                BespokeFusion.MaterialMessageBox.ShowError("Printing Failed!");
             }
         }
     }

@@ -988,8 +988,9 @@ namespace JalraTro
              {
                 
                 // This runs on the worker thread. The exception ends the loop, so any questions
-                // already stored stay in the database.
-                MaterialMessageBox.ShowError("File Format is InCorrect");
+                // already stored stay in the database. A window can be opened only on the UI
+                // thread, so the message is shown there.
+                Dispatcher.Invoke(() => MaterialMessageBox.ShowError("File Format is InCorrect"));
                
                 Logger.WriteLog($"Exception During Parsing Process  Exception {{ { ex } }}");
 
@@ -1067,8 +1068,11 @@ namespace JalraTro
                 Remove_Exam_Menu.IsEnabled = true;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
+                // PaperID still holds an earlier paper's id, so the import must not go on:
+                // Add_Button_Click reports and logs the failure.
+                throw;
             }
         }
 
@@ -1216,6 +1220,8 @@ namespace JalraTro
                 Paper_ListView.Add(reader.GetString(1));
                 table.Rows.Add( value + "", reader.GetString(1));
             }
+            reader.Close();
+            cnn.Close();
 
             if (Paper_ListView.Count <= 0)
             {
@@ -1261,6 +1267,7 @@ namespace JalraTro
                 SQLiteCommand command1 = new SQLiteCommand("delete from MarkedAnswers", cnn);
             SQLiteDataReader reader1 = command1.ExecuteReader();
             reader1.Close();
+                cnn.Close();
 
             }
             catch(Exception ex)
@@ -1354,8 +1361,7 @@ namespace JalraTro
         }
 
         /// <summary>
-        /// Opens a connection that is never closed. It returns 0 when no paper has this title, and
-        /// the last id when several do.
+        /// Returns 0 when no paper has this title, and the last id when several do.
         /// </summary>
         public int GetPaperId(string title)
         {
@@ -1371,6 +1377,7 @@ namespace JalraTro
                 id = reader1.GetInt32(0);
             }
             reader1.Close();
+            cnn.Close();
 
             return id;
         }

@@ -473,8 +473,8 @@ namespace JalraTro
                 else
                 {
                     // TimeSpan carries overflow into the next unit, so 1 h 60 min 60 s becomes
-                    // 7260 seconds; text that is not a number throws and is logged by the catch
-                    // below.
+                    // 7260 seconds; text that is not a number throws, and the catch below logs it
+                    // and tells the user.
                     TimeSpan t = new TimeSpan(Convert.ToInt32(Hours_Text_Box.Text), Convert.ToInt32(Minute_Text_Box.Text), Convert.ToInt32(Seconds_Text_Box.Text));
                     Properties.Settings.Default.Timer = Convert.ToInt32(t.TotalSeconds);
                 }
@@ -533,6 +533,7 @@ namespace JalraTro
             catch (Exception ex)
             {
                 Logger.WriteLog("Error During Update Exam Settings Error Msg { " + ex + " }");
+                MaterialMessageBox.ShowError("Please Enter Numbers Only");
             }
         }
 
@@ -548,13 +549,15 @@ namespace JalraTro
 
         private void Timer_Hour_MouseDown_Increment(object sender, MouseButtonEventArgs e)
         {
-            // Hours are kept between 0 and 24; text that is not a number throws here.
+            // Hours are kept between 0 and 24; text that is not a number counts as 0.
+            if (!int.TryParse(Hours_Text_Box.Text, out _)) Hours_Text_Box.Text = "0";
             Hours_Text_Box.Text = Convert.ToInt32(Hours_Text_Box.Text) + 1 <= 24 ? (Convert.ToInt32(Hours_Text_Box.Text) + 1).ToString() : (24).ToString();
 
         }
 
         private void Timer_Hour_MouseDown_Decrement(object sender, MouseButtonEventArgs e)
         {
+            if (!int.TryParse(Hours_Text_Box.Text, out _)) Hours_Text_Box.Text = "0";
             Hours_Text_Box.Text = Convert.ToInt32(Hours_Text_Box.Text) - 1 <= 0 ? (0).ToString() : (Convert.ToInt32(Hours_Text_Box.Text) - 1).ToString();
 
         }
@@ -563,24 +566,28 @@ namespace JalraTro
         {
             // Minutes and seconds go up to 60 and are not wrapped, so 60 minutes counts as a full
             // hour in the TimeSpan above.
+            if (!int.TryParse(Minute_Text_Box.Text, out _)) Minute_Text_Box.Text = "0";
             Minute_Text_Box.Text = Convert.ToInt32(Minute_Text_Box.Text) + 1 <= 60 ? (Convert.ToInt32(Minute_Text_Box.Text) + 1).ToString() : (60).ToString();
 
         }
 
         private void Timer_Minute_MouseDown_Decrement(object sender, MouseButtonEventArgs e)
         {
+            if (!int.TryParse(Minute_Text_Box.Text, out _)) Minute_Text_Box.Text = "0";
             Minute_Text_Box.Text = Convert.ToInt32(Minute_Text_Box.Text) - 1 <= 0 ? (0).ToString() : (Convert.ToInt32(Minute_Text_Box.Text) - 1).ToString();
 
         }
 
         private void Timer_Seconds_MouseDown_Decrement(object sender, MouseButtonEventArgs e)
         {
+            if (!int.TryParse(Seconds_Text_Box.Text, out _)) Seconds_Text_Box.Text = "0";
             Seconds_Text_Box.Text = Convert.ToInt32(Seconds_Text_Box.Text) - 1 <= 0 ? (0).ToString() : (Convert.ToInt32(Seconds_Text_Box.Text) - 1).ToString();
 
         }
 
         private void Timer_Seconds_MouseDown_Increment(object sender, MouseButtonEventArgs e)
         {
+            if (!int.TryParse(Seconds_Text_Box.Text, out _)) Seconds_Text_Box.Text = "0";
             Seconds_Text_Box.Text = Convert.ToInt32(Seconds_Text_Box.Text) + 1 <= 60 ? (Convert.ToInt32(Seconds_Text_Box.Text) + 1).ToString() : (60).ToString();
 
         }
@@ -684,13 +691,11 @@ namespace JalraTro
                 else
                 {
                     // a is one less than the number of questions in the range: Range1 10 and
-                    // Range2 20 give a = 10, the label shows 11, and total_Question holds 10.
+                    // Range2 20 give a = 10, and the label and total_Question hold 11.
                     int a = Properties.Settings.Default.Question_Range2 - Properties.Settings.Default.Question_Range1;
                     Total_Question_TextBlock.Text = (a + 1).ToString();
-                    total_Question = a;
-                    // In range mode the remaining count equals total_Question, not total_Question
-                    // minus one as in the other branches.
-                    rem_questions = total_Question;
+                    total_Question = a + 1;
+                    rem_questions = total_Question - 1;
                     // Sequential mode starts counting from Range1, so Quesions_Counter is an
                     // absolute question number rather than a position within the exam.
                     Quesions_Counter = Properties.Settings.Default.Question_Range1;

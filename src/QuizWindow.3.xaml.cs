@@ -26,6 +26,7 @@ namespace JalraTro
         /// </summary>
         private void RetrieveQuestions(int Qid)
         {
+            SQLiteConnection sqlite_conn = null;
             try
             {
                 // The tree view is synced to Qid before any database work, so it moves even if the
@@ -36,7 +37,7 @@ namespace JalraTro
 
                 // The database file is found relative to the process working directory, not the
                 // executable's folder, and journaling is turned off for this connection.
-                SQLiteConnection sqlite_conn = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
+                sqlite_conn = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqlite_conn.Open();
 
                 // The column order fixes the reader indexes used below: 0 question, 1 explanation,
@@ -61,12 +62,14 @@ namespace JalraTro
                     // every option.
                     Question_TextBlock.Text = DataReader1.GetString(0).Replace("�", "'");
                     // The literal "NA" in the image column means the question has no image; any
-                    // other value is read as a '|'-separated list of file paths.
+                    // other value is read as a '|'-separated list of file paths. A value without
+                    // '|', such as the empty list of a question whose images are not .jpg, is one
+                    // segment.
                     if (!DataReader1.GetString(4).Equals("NA"))
                     {
                         Question_ImageViewer.Visibility = Visibility.Visible;
                         string ImageList = DataReader1.GetString(4) ?? "";
-                        string[] ImageFile = null;
+                        string[] ImageFile = { ImageList };
                         if (ImageList.Contains('|'))
                         {
                             ImageFile = ImageList.Split('|');
@@ -175,10 +178,9 @@ namespace JalraTro
                     // The displayed answer comes from CorrectAnswerOpt (column 3).
                     Correct_Answer_TextBlock.Text = DataReader1.GetString(3);
                     Global_Correct_Answer_Text_Block = DataReader1.GetString(2).Replace("�", "'");
-                    // This overwrites the value set just above. The global ends up as
-                    // CorrectAnswerOpt with each run of whitespace collapsed to one space, not the
-                    // CorrectAnswer column.
-                    Global_Correct_Answer_Text_Block = Regex.Replace(Correct_Answer_TextBlock.Text, @"\s+", " ");
+                    // The global holds the CorrectAnswer column with each run of whitespace
+                    // collapsed to one space.
+                    Global_Correct_Answer_Text_Block = Regex.Replace(Global_Correct_Answer_Text_Block, @"\s+", " ");
                     answer = Correct_Answer_TextBlock.Text;
                 }
 
@@ -718,8 +720,9 @@ namespace JalraTro
                     }
                 }
 
-                // Both readers are closed before the connection; an exception above skips these
-                // closes and goes straight to the log.
+                // Both readers are closed before the connection; after an exception above, the
+                // finally below closes the connection, which resets the command of a reader left
+                // open, so the reader no longer holds the database.
                 DataReader.Close();
                 sqlite_conn.Close();
 
@@ -731,6 +734,10 @@ namespace JalraTro
                 // The log text mentions NextButton, but every caller of this method reaches this
                 // handler.
                 Logger.WriteLog("Getting Question On NextButton Exception Occur { " + error + "  }");
+            }
+            finally
+            {
+                sqlite_conn?.Close();
             }
         }
 

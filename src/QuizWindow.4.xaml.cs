@@ -96,6 +96,7 @@ namespace JalraTro
                       SQLiteDataReader ExecuteNonQuery1 = Sql_Update_Answer.ExecuteReader();
                       ExecuteNonQuery1.Close();
                   }
+                  con.Close();
                   Flag = 0;
               }
               catch (Exception ex)
@@ -142,6 +143,7 @@ namespace JalraTro
                   Sql_Update_Answer.Parameters.AddWithValue("@qid", Qid);
                   SQLiteDataReader ExecuteNonQuery1 = Sql_Update_Answer.ExecuteReader();
                   ExecuteNonQuery1.Close();
+                  con.Close();
               }
               catch (Exception ex)
               {
@@ -186,7 +188,7 @@ namespace JalraTro
                       Global_Correct_Answer_Text_Block = "";
                       Correct_Answer_TextBlock.Text = Re.GetString(3);
                       Global_Correct_Answer_Text_Block = Re.GetString(2).ToString().Replace("&#39", "'");
-                      Global_Correct_Answer_Text_Block = Regex.Replace(Correct_Answer_TextBlock.Text, @"\s+", " ");
+                      Global_Correct_Answer_Text_Block = Regex.Replace(Global_Correct_Answer_Text_Block, @"\s+", " ");
 
                       Options = Correct_Answer_TextBlock.Text;
                   }
@@ -321,10 +323,9 @@ namespace JalraTro
                   // Quesions_Counter is used as the number shown to the candidate.
                   Question_No_TextBlock.Text = "Q " + Quesions_Counter + ")";
                   SQLiteCommand Sql1 = new SQLiteCommand("select OPT from Result where QuestionId=@qid", con);
-                  // The OPT lookup uses Qid + 1 and has no PaperId filter. Any change to how
-                  // Result rows are keyed must keep this offset in step with the ids written by
-                  // StoreResult and UpdateStoreResult.
-                  Sql1.Parameters.AddWithValue("@qid", Qid + 1);
+                  // The OPT lookup uses the id that StoreResult and UpdateStoreResult write. It has
+                  // no PaperId filter: Result holds only the current exam's rows.
+                  Sql1.Parameters.AddWithValue("@qid", Qid);
                   SQLiteDataReader Sql_Res = Sql1.ExecuteReader();
                   while (Sql_Res.Read())
                   {
@@ -437,6 +438,7 @@ namespace JalraTro
                   while (Sql_Res1.Read())
                       GetResults.AttemptAnswered = Sql_Res1.GetInt32(0);
                   Sql_Res1.Close();
+                  con.Close();
               }
               catch (Exception ex)
               {
@@ -703,6 +705,7 @@ namespace JalraTro
                       // Re-marking a question updates its row without changing the count.
                       Marked_Questions += 1;
                   }
+                  con.Close();
               }
               catch (Exception)
               {
@@ -735,6 +738,7 @@ namespace JalraTro
                   Sql_Insert_Result_History.Parameters.AddWithValue("@p12", p12 ?? "");
                   SQLiteDataReader ExecuteNonQuery1 = Sql_Insert_Result_History.ExecuteReader();
                   ExecuteNonQuery1.Close();
+                  con.Close();
               }
               catch (Exception ex)
               {

@@ -298,6 +298,7 @@ namespace JalraTro
                 SQLiteCommand deleteCommand1 = new SQLiteCommand("delete from MarkedAnswers", myConnection);
                 SQLiteDataReader deletereader1 = deleteCommand1.ExecuteReader();
                 deletereader1.Close();
+                myConnection.Close();
             }
             catch (Exception ex)
             {
@@ -336,6 +337,7 @@ namespace JalraTro
 
                 }
                 DataReader.Close();
+                myConnection.Close();
             }
             catch (Exception ex)
             {
@@ -403,6 +405,7 @@ namespace JalraTro
                     QidArrayList.Add(items[1].ToString());
                 }
                 Getreader1.Close();
+                myConnection.Close();
                 DataTable dtable = new DataTable();
                 dtable.Columns.Add("No");
                 dtable.Columns.Add("Questions");

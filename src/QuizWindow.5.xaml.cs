@@ -33,7 +33,7 @@ namespace JalraTro
             try
             {
                 // The boolean argument makes the connection parse the string as a DataSource-style
-                // connection string. The connection is never closed here.
+                // connection string.
                 SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqliteConnection.Open();
 
@@ -44,6 +44,7 @@ namespace JalraTro
                 // statement, and no row count is checked.
                 SQLiteDataReader sqlite_datareader = command.ExecuteReader();
                 sqlite_datareader.Close();
+                sqliteConnection.Close();
 
                 
             }
@@ -70,6 +71,7 @@ namespace JalraTro
             catch (Exception Ex)
             {
                 Logger.WriteLog("Error in Printing { " + Ex + " }");
+                MaterialMessageBox.ShowError("Printing Failed!");
 
             }
         }
@@ -122,11 +124,11 @@ namespace JalraTro
             };
 
 
-            // The WPF dialog only asks for confirmation. Its chosen printer is not passed on, so
-            // PrintDocument prints to the default printer settings.
+            // The printer chosen in the WPF dialog is passed on to the PrintDocument.
             System.Windows.Controls.PrintDialog printDialog = new System.Windows.Controls.PrintDialog();
             if (printDialog.ShowDialog() == true)
             {
+                printDocument.PrinterSettings.PrinterName = printDialog.PrintQueue.FullName;
                 printDocument.Print();
             }
         }
@@ -378,18 +380,17 @@ namespace JalraTro
             try
             {
                 // Every edit clamps the values to the paper's question count. The total must be
-                // from 1 to that count, and range bounds must be from 0 to that count. Empty or
-                // non-numeric text makes Convert throw, and the empty catch then skips the
-                // remaining checks, including the range boxes.
-                if (Convert.ToInt32(Total_Quesiton_Textbox.Text) > TotalQuestionInPaper_Comapring_T_Range || Convert.ToInt32(Total_Quesiton_Textbox.Text) <= 0)
+                // from 1 to that count, and range bounds must be from 0 to that count. A box with
+                // empty or non-numeric text is skipped, and the others are still checked.
+                if (int.TryParse(Total_Quesiton_Textbox.Text, out int total) && (total > TotalQuestionInPaper_Comapring_T_Range || total <= 0))
                 {
                     Total_Quesiton_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
                 }
-                if (Convert.ToInt32(Question_Range1_Textbox.Text) > TotalQuestionInPaper_Comapring_T_Range || Convert.ToInt32(Question_Range1_Textbox.Text) < 0)
+                if (int.TryParse(Question_Range1_Textbox.Text, out int range1) && (range1 > TotalQuestionInPaper_Comapring_T_Range || range1 < 0))
                 {
                     Question_Range1_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
                 }
-                if (Convert.ToInt32(Question_Range2_Textbox.Text) > TotalQuestionInPaper_Comapring_T_Range || Convert.ToInt32(Question_Range2_Textbox.Text) < 0)
+                if (int.TryParse(Question_Range2_Textbox.Text, out int range2) && (range2 > TotalQuestionInPaper_Comapring_T_Range || range2 < 0))
                 {
                     Question_Range2_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
                 }
@@ -560,12 +561,14 @@ namespace JalraTro
         }
         void ShowOverAllResult()
         {
+            SQLiteConnection sqliteConnection = null;
             try
             {
                 Timer_TextBlock.Visibility = Visibility.Hidden;
                 QidArrayList.Clear();
                 QuesionsArrayList.Clear();
-                SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
+                CorrectAnswersArray.Clear();
+                sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqliteConnection.Open();
 
                 // Only questions that have a row in Result and belong to the current paper are
@@ -592,9 +595,7 @@ namespace JalraTro
                         {
                             s = s + splits[hh] + "\n";
                         }
-                        // CorrectAnswersArray is never cleared in this method, so each call
-                        // appends another set of rows. Rows are read from index 0, which means the
-                        // first run's values are the ones shown on later calls.
+                        // CorrectAnswersArray is cleared above, so row i reads this run's values.
                         CorrectAnswersArray.Add(s);
                     }
                     else
@@ -660,8 +661,8 @@ namespace JalraTro
                     // BY and is filtered by PaperId, while the Result read is ordered by
                     // QuestionId and not filtered, so the lists line up only when both come back
                     // in the same QuestionId order and hold the same count. A shorter answer or
-                    // correct-answer list throws here, and the catch below then leaves the grid
-                    // empty.
+                    // correct-answer list throws here, and the catch below logs it and leaves the
+                    // grid empty.
                     object[] row = { (i + 1).ToString(), QuesionsArrayList[i].ToString().Replace("<br>", "\n"), AnswerArrayList[i].ToString().Trim(','),CorrectAnswersArray[i].ToString()};
                     table.Rows.Add(row);
                 }
@@ -683,8 +684,12 @@ namespace JalraTro
             }
             catch (Exception Ex)
             {
+                Logger.WriteLog("Exception in Showing Result Review { " + Ex + " }");
 
-
+            }
+            finally
+            {
+                sqliteConnection?.Close();
             }
 
         }
@@ -996,6 +1001,7 @@ namespace JalraTro
                     }
                 }
                 sqlite_datareader2.Close();
+                sqliteConnection.Close();
 
 
 
@@ -1011,8 +1017,8 @@ namespace JalraTro
                     // Rows pair by index across QuesionsArrayList, AnswerArrayList and
                     // markedreview. This holds only if the questions query returns rows in the
                     // same QuestionId order as the Result read, which is ordered. Fewer Result
-                    // rows than questions throws out of range, and the empty catch then skips the
-                    // visibility switch and End_Exam_Confirmed.
+                    // rows than questions throws out of range, and the catch then logs it and
+                    // skips the visibility switch and End_Exam_Confirmed.
                     object[] row = { (i + 1).ToString(), QuesionsArrayList[i].ToString().Replace("<br>", ""), AnswerArrayList[i].ToString().Replace("<br>", "").Trim(','),markedreview[i].ToString()};
                     table.Rows.Add(row);
                 }
@@ -1030,7 +1036,7 @@ namespace JalraTro
             }
             catch (Exception Ex)
             {
-
+                Logger.WriteLog("Exception in Showing Summary { " + Ex + " }");
 
             }
 

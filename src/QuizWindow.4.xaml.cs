@@ -579,6 +579,10 @@ namespace JalraTro
                       tvItem.Focus();
                       tvItem.Focusable = false;
                       e.Handled = true;
+                      // Selecting the item already selected raises no SelectionChanged, so the flag
+                      // is cleared here too: left set, it made the next selection from code (Next,
+                      // Previous) store an empty answer over the question it moved to.
+                      IsTreeViewItemClick = false;
                   }
               }
               catch { }

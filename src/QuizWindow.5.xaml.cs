@@ -334,9 +334,11 @@ namespace JalraTro
 
                     if (result.ToString().Equals("OK"))
                     {
-                        // On OK the summary is built into this window just before it closes.
+                        // On OK the summary is built into this window just before it closes. The
+                        // main screen that started the exam stays hidden, so a new one is shown.
                         ShowSummary();
                         e.Cancel = false;
+                        new MainScreen().Show();
 
                         
                     }

@@ -16,6 +16,6 @@ namespace JalraTro
         /// TimeInterval is used to define the time to remaining per question.
         /// </summary>
         public static int QuestionsLimits { get; set; }
-        public static int TimeInteval { get; set; }
+        public static int TimeInterval { get; set; }
     }
 }

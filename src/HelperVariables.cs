@@ -12,7 +12,7 @@ namespace JalraTro
 
         public static int QuestionsCount = 0;
         public static int RandomNumber = 0;
-        public static int RnadomMinRange = 0;
+        public static int RandomMinRange = 0;
         public static int RandomMaxRange = 0;
         public static bool PreviousQuestion = false;
         public static List<int> RandomQuestionsStore = new List<int>();

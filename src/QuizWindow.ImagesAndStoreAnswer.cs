@@ -287,13 +287,13 @@ namespace JalraTro
         private void NextButtonLogicForTreeViewNavigation()
         {
             // When Retrieve_Question_Initials is true and the box is cleared,
-            // IsCommingBack_FromMarkedReview_Quesions is set to 1. The block at the end then drops
+            // IsComingBack_FromMarkedReview_Questions is set to 1. The block at the end then drops
             // the question from the marked list.
             if (Retrieve_Question_Initials == true)
             {
                 if (Mark_for_review_check_box.IsChecked == false )
                 {   
-                    IsCommingBack_FromMarkedReview_Quesions = 1;
+                    IsComingBack_FromMarkedReview_Questions = 1;
                 }
 
             }
@@ -380,8 +380,8 @@ namespace JalraTro
                     // The marked list receives the plain answer, while the result's second value
                     // carries the ":M" suffix. For example, "A,C," is stored as "A,C,:M", and no
                     // selection as "00:M".
-                    StoreMarkedQuestions(Quesions_Counter, Answer);
-                    StoreResult(Quesions_Counter, Answer, Answer + ":M");
+                    StoreMarkedQuestions(Questions_Counter, Answer);
+                    StoreResult(Questions_Counter, Answer, Answer + ":M");
                 }
                 else
                 {
@@ -458,7 +458,7 @@ namespace JalraTro
                     }
                     // Unmarked multiple-choice answers carry no suffix, so both stored values are
                     // equal.
-                    StoreResult(Quesions_Counter, Answer, Answer);
+                    StoreResult(Questions_Counter, Answer, Answer);
                 }
             }
             else
@@ -471,91 +471,91 @@ namespace JalraTro
                 {
                     if (Option_A_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "A");
-                        StoreResult(Quesions_Counter, "A", "A:M");
+                        StoreMarkedQuestions(Questions_Counter, "A");
+                        StoreResult(Questions_Counter, "A", "A:M");
 
                     }
                     else
                         if (Option_B_Radio_button.IsChecked == true)
                         {
-                            StoreMarkedQuestions(Quesions_Counter, "B");
-                            StoreResult(Quesions_Counter, "B", "B:M");
+                            StoreMarkedQuestions(Questions_Counter, "B");
+                            StoreResult(Questions_Counter, "B", "B:M");
 
                         }
                         else
                             if (Option_C_Radio_button.IsChecked == true)
                             {
-                                StoreMarkedQuestions(Quesions_Counter, "C");
-                                StoreResult(Quesions_Counter, "C", "C:M");
+                                StoreMarkedQuestions(Questions_Counter, "C");
+                                StoreResult(Questions_Counter, "C", "C:M");
                             }
                             else
                                 if (Option_D_Radio_button.IsChecked == true)
                                 {
-                                    StoreMarkedQuestions(Quesions_Counter, "D");
-                                    StoreResult(Quesions_Counter, "D", "D:M");
+                                    StoreMarkedQuestions(Questions_Counter, "D");
+                                    StoreResult(Questions_Counter, "D", "D:M");
                                 }
                                 else
                                     if (Option_E_Radio_button.IsChecked == true)
                                     {
-                                        StoreMarkedQuestions(Quesions_Counter, "E");
-                                        StoreResult(Quesions_Counter, "E", "E:M");
+                                        StoreMarkedQuestions(Questions_Counter, "E");
+                                        StoreResult(Questions_Counter, "E", "E:M");
                                     }
                                     else
                                         if (Option_F_Radio_button.IsChecked == true)
                                         {
-                                            StoreMarkedQuestions(Quesions_Counter, "F");
-                                            StoreResult(Quesions_Counter, "F", "F:M");
+                                            StoreMarkedQuestions(Questions_Counter, "F");
+                                            StoreResult(Questions_Counter, "F", "F:M");
                                         }
                                         else
                                             if (Option_G_Radio_button.IsChecked == true)
                                             {
-                                                StoreMarkedQuestions(Quesions_Counter, "G");
-                                                StoreResult(Quesions_Counter, "G", "G:M");
+                                                StoreMarkedQuestions(Questions_Counter, "G");
+                                                StoreResult(Questions_Counter, "G", "G:M");
                                             }
                                             else
                                                 if (Option_H_Radio_button.IsChecked == true)
                                                 {
-                                                    StoreMarkedQuestions(Quesions_Counter, "H");
-                                                    StoreResult(Quesions_Counter, "H", "H:M");
+                                                    StoreMarkedQuestions(Questions_Counter, "H");
+                                                    StoreResult(Questions_Counter, "H", "H:M");
                                                 }
                                                 else
                                                     if (Option_I_Radio_button.IsChecked == true)
                                                     {
-                                                        StoreMarkedQuestions(Quesions_Counter, "I");
-                                                        StoreResult(Quesions_Counter, "I", "I:M");
+                                                        StoreMarkedQuestions(Questions_Counter, "I");
+                                                        StoreResult(Questions_Counter, "I", "I:M");
                                                     }
                                                     else
                                                         if (Option_J_Radio_button.IsChecked == true)
                                                         {
-                                                            StoreMarkedQuestions(Quesions_Counter, "J");
-                                                            StoreResult(Quesions_Counter, "J", "J:M");
+                                                            StoreMarkedQuestions(Questions_Counter, "J");
+                                                            StoreResult(Questions_Counter, "J", "J:M");
                                                         }
                                                         else
                                                             if (Option_K_Radio_button.IsChecked == true)
                                                             {
-                                                                StoreMarkedQuestions(Quesions_Counter, "K");
-                                                                StoreResult(Quesions_Counter, "K", "K:M");
+                                                                StoreMarkedQuestions(Questions_Counter, "K");
+                                                                StoreResult(Questions_Counter, "K", "K:M");
                                                             }
 
                                                             else
                                                                 if (Option_L_Radio_button.IsChecked == true)
                                                                 {
-                                                                    StoreMarkedQuestions(Quesions_Counter, "L");
-                                                                    StoreResult(Quesions_Counter, "L", "L:M");
+                                                                    StoreMarkedQuestions(Questions_Counter, "L");
+                                                                    StoreResult(Questions_Counter, "L", "L:M");
                                                                 }
                                                                 else
                                                                     if (Option_M_Radio_button.IsChecked == true)
                                                                     {
-                                                                        StoreMarkedQuestions(Quesions_Counter, "M");
-                                                                        StoreResult(Quesions_Counter, "M", "M:M");
+                                                                        StoreMarkedQuestions(Questions_Counter, "M");
+                                                                        StoreResult(Questions_Counter, "M", "M:M");
                                                                     }
                                                                     else
                                                                     {
                                                                         // A marked question with no selection stores "00" in
                                                                         // the marked list. Its result has "MARKED" as the
                                                                         // answer and "00:M" as the second value.
-                                                                        StoreMarkedQuestions(Quesions_Counter, "00");
-                                                                        StoreResult(Quesions_Counter, "MARKED", "00:M");
+                                                                        StoreMarkedQuestions(Questions_Counter, "00");
+                                                                        StoreResult(Questions_Counter, "MARKED", "00:M");
                                                                     }
                 }
                 else
@@ -565,74 +565,74 @@ namespace JalraTro
                     // "C".
                     if (Option_A_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "A", "A");
+                        StoreResult(Questions_Counter, "A", "A");
                     }
                     else
                         if (Option_B_Radio_button.IsChecked == true)
                         {
-                            StoreResult(Quesions_Counter, "B", "B");
+                            StoreResult(Questions_Counter, "B", "B");
                         }
                         else
                             if (Option_C_Radio_button.IsChecked == true)
                             {
-                                StoreResult(Quesions_Counter, "C", "C");
+                                StoreResult(Questions_Counter, "C", "C");
                             }
                             else
                                 if (Option_D_Radio_button.IsChecked == true)
                                 {
-                                    StoreResult(Quesions_Counter, "D", "D");
+                                    StoreResult(Questions_Counter, "D", "D");
                                 }
                                 else
                                     if (Option_E_Radio_button.IsChecked == true)
                                     {
-                                        StoreResult(Quesions_Counter, "E", "E");
+                                        StoreResult(Questions_Counter, "E", "E");
                                     }
                                     else
                                         if (Option_F_Radio_button.IsChecked == true)
                                         {
-                                            StoreResult(Quesions_Counter, "F", "F");
+                                            StoreResult(Questions_Counter, "F", "F");
                                         }
                                         else
                                             if (Option_G_Radio_button.IsChecked == true)
                                             {
-                                                StoreResult(Quesions_Counter, "G", "G");
+                                                StoreResult(Questions_Counter, "G", "G");
                                             }
                                             else
                                                 if (Option_H_Radio_button.IsChecked == true)
                                                 {
-                                                    StoreResult(Quesions_Counter, "H", "H");
+                                                    StoreResult(Questions_Counter, "H", "H");
                                                 }
                                                 else
                                                     if (Option_I_Radio_button.IsChecked == true)
                                                     {
-                                                        StoreResult(Quesions_Counter, "I", "I");
+                                                        StoreResult(Questions_Counter, "I", "I");
                                                     }
                                                     else
                                                         if (Option_J_Radio_button.IsChecked == true)
                                                         {
-                                                            StoreResult(Quesions_Counter, "J", "J");
+                                                            StoreResult(Questions_Counter, "J", "J");
                                                         }
                                                         else
                                                             if (Option_K_Radio_button.IsChecked == true)
                                                             {
-                                                                StoreResult(Quesions_Counter, "K", "K");
+                                                                StoreResult(Questions_Counter, "K", "K");
                                                             }
                                                             else
                                                                 if (Option_L_Radio_button.IsChecked == true)
                                                                 {
-                                                                    StoreResult(Quesions_Counter, "L", "L");
+                                                                    StoreResult(Questions_Counter, "L", "L");
                                                                 }
                                                                 else
                                                                     if (Option_M_Radio_button.IsChecked == true)
                                                                     {
-                                                                        StoreResult(Quesions_Counter, "M", "M");
+                                                                        StoreResult(Questions_Counter, "M", "M");
                                                                     }
                                                                     else
                                                                     {
                                                                         // With no selection the answer is "0" and the second
                                                                         // value is "00". This differs from the
                                                                         // multiple-choice case, which uses "00" for both.
-                                                                        StoreResult(Quesions_Counter, "0", "00");
+                                                                        StoreResult(Questions_Counter, "0", "00");
                                                                     }
                 }
             }
@@ -640,18 +640,18 @@ namespace JalraTro
             // Covers the review path where Retrieve_Question_Initials is true. Once the flag is
             // set at the top and the box stays cleared, the question is removed from the marked
             // list here.
-            if (IsCommingBack_FromMarkedReview_Quesions == 1)
+            if (IsComingBack_FromMarkedReview_Questions == 1)
             {
                 if (Mark_for_review_check_box.IsChecked == false)
                 {
-                    RemoveMarkedQuestionOnceItReview(Quesions_Counter);
-                    RemoveMarkedQuestionOnceItReview(Quesions_Counter);
+                    RemoveMarkedQuestionOnceItReview(Questions_Counter);
+                    RemoveMarkedQuestionOnceItReview(Questions_Counter);
                     // This lowers the count by one and never leaves it below zero.
                     Marked_Questions = Marked_Questions-- > 0 ? Marked_Questions-- : 0;
                     // The question is no longer marked, so storing it again without a reload (Back
                     // from Review Marked, then Next) does not lower the count a second time.
                     Retrieve_Question_Initials = false;
-                    IsCommingBack_FromMarkedReview_Quesions = 0;
+                    IsComingBack_FromMarkedReview_Questions = 0;
                 }
             }
         }

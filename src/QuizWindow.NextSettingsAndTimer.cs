@@ -27,7 +27,7 @@ namespace JalraTro
             {
                 if (Mark_for_review_check_box.IsChecked == false)
                 {
-                    IsCommingBack_FromMarkedReview_Quesions = 1;//isCommingFromReview
+                    IsComingBack_FromMarkedReview_Questions = 1;//isCommingFromReview
                 }
             }
             // SelectedGrid picks the answer layout: check boxes allow several answers, radio
@@ -110,10 +110,10 @@ namespace JalraTro
                     {
                         selected_result = "00";
                     }
-                    StoreMarkedQuestions(Quesions_Counter, selected_result);
+                    StoreMarkedQuestions(Questions_Counter, selected_result);
                     // A ":M" suffix on the third argument records the review mark next to the
                     // answer.
-                    StoreResult(Quesions_Counter, selected_result, selected_result + ":M");
+                    StoreResult(Questions_Counter, selected_result, selected_result + ":M");
 
                 }
                 else
@@ -189,7 +189,7 @@ namespace JalraTro
                     {
                         selected_result = "00";
                     }
-                    StoreResult(Quesions_Counter, selected_result, selected_result);
+                    StoreResult(Questions_Counter, selected_result, selected_result);
                 }
             }
             else
@@ -198,133 +198,133 @@ namespace JalraTro
                 {
                     if (Option_A_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "A");
-                        StoreResult(Quesions_Counter, "A", "A:M");
+                        StoreMarkedQuestions(Questions_Counter, "A");
+                        StoreResult(Questions_Counter, "A", "A:M");
                     }
                     else if (Option_B_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "B");
-                        StoreResult(Quesions_Counter, "B", "B:M");
+                        StoreMarkedQuestions(Questions_Counter, "B");
+                        StoreResult(Questions_Counter, "B", "B:M");
                     }
                     else if (Option_C_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "C");
-                        StoreResult(Quesions_Counter, "C", "C:M");
+                        StoreMarkedQuestions(Questions_Counter, "C");
+                        StoreResult(Questions_Counter, "C", "C:M");
                     }
                     else if (Option_D_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "D");
-                        StoreResult(Quesions_Counter, "D", "D:M");
+                        StoreMarkedQuestions(Questions_Counter, "D");
+                        StoreResult(Questions_Counter, "D", "D:M");
                     }
                     else if (Option_E_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "E");
-                        StoreResult(Quesions_Counter, "E", "E:M");
+                        StoreMarkedQuestions(Questions_Counter, "E");
+                        StoreResult(Questions_Counter, "E", "E:M");
                     }
                     else if (Option_F_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "F");
-                        StoreResult(Quesions_Counter, "F", "F:M");
+                        StoreMarkedQuestions(Questions_Counter, "F");
+                        StoreResult(Questions_Counter, "F", "F:M");
                     }
                     else if (Option_G_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "G");
-                        StoreResult(Quesions_Counter, "G", "G:M");
+                        StoreMarkedQuestions(Questions_Counter, "G");
+                        StoreResult(Questions_Counter, "G", "G:M");
                     }
                     else if (Option_H_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "H");
-                        StoreResult(Quesions_Counter, "H", "H:M");
+                        StoreMarkedQuestions(Questions_Counter, "H");
+                        StoreResult(Questions_Counter, "H", "H:M");
                     }
                     else if (Option_I_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "I");
-                        StoreResult(Quesions_Counter, "I", "I:M");
+                        StoreMarkedQuestions(Questions_Counter, "I");
+                        StoreResult(Questions_Counter, "I", "I:M");
                     }
                     else if (Option_J_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "J");
-                        StoreResult(Quesions_Counter, "J", "J:M");
+                        StoreMarkedQuestions(Questions_Counter, "J");
+                        StoreResult(Questions_Counter, "J", "J:M");
                     }
                     else if (Option_K_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "K");
-                        StoreResult(Quesions_Counter, "K", "K:M");
+                        StoreMarkedQuestions(Questions_Counter, "K");
+                        StoreResult(Questions_Counter, "K", "K:M");
                     }
                     else if (Option_L_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "L");
-                        StoreResult(Quesions_Counter, "L", "L:M");
+                        StoreMarkedQuestions(Questions_Counter, "L");
+                        StoreResult(Questions_Counter, "L", "L:M");
                     }
                     else if (Option_M_Radio_button.IsChecked == true)
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "M");
-                        StoreResult(Quesions_Counter, "M", "M:M");
+                        StoreMarkedQuestions(Questions_Counter, "M");
+                        StoreResult(Questions_Counter, "M", "M:M");
                     }
                     else
                     {
-                        StoreMarkedQuestions(Quesions_Counter, "00");
+                        StoreMarkedQuestions(Questions_Counter, "00");
                         // With a review mark and no option chosen, the answer is stored as MARKED
                         // and the mark as "00:M".
-                        StoreResult(Quesions_Counter, "MARKED", "00:M");
+                        StoreResult(Questions_Counter, "MARKED", "00:M");
                     }
                 }
                 else
                 {
                     if (Option_A_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "A", "A");
+                        StoreResult(Questions_Counter, "A", "A");
                     }
                     else if (Option_B_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "B", "B");
+                        StoreResult(Questions_Counter, "B", "B");
                     }
                     else if (Option_C_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "C", "C");
+                        StoreResult(Questions_Counter, "C", "C");
                     }
                     else if (Option_D_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "D", "D");
+                        StoreResult(Questions_Counter, "D", "D");
                     }
                     else if (Option_E_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "E", "E");
+                        StoreResult(Questions_Counter, "E", "E");
                     }
                     else if (Option_F_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "F", "F");
+                        StoreResult(Questions_Counter, "F", "F");
                     }
                     else if (Option_G_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "G", "G");
+                        StoreResult(Questions_Counter, "G", "G");
                     }
                     else if (Option_H_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "H", "H");
+                        StoreResult(Questions_Counter, "H", "H");
                     }
                     else if (Option_I_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "I", "I");
+                        StoreResult(Questions_Counter, "I", "I");
                     }
                     else if (Option_J_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "J", "J");
+                        StoreResult(Questions_Counter, "J", "J");
                     }
                     else if (Option_K_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "K", "K");
+                        StoreResult(Questions_Counter, "K", "K");
                     }
                     else if (Option_L_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "L", "L");
+                        StoreResult(Questions_Counter, "L", "L");
                     }
                     else if (Option_M_Radio_button.IsChecked == true)
                     {
-                        StoreResult(Quesions_Counter, "M", "M");
+                        StoreResult(Questions_Counter, "M", "M");
                     }
                     else
-                        StoreResult(Quesions_Counter, "0", "00");
+                        StoreResult(Questions_Counter, "0", "00");
                 }
             }
 
@@ -338,12 +338,12 @@ namespace JalraTro
                 markPreviously = true;
             }
 
-            if (IsCommingBack_FromMarkedReview_Quesions == 1)
+            if (IsComingBack_FromMarkedReview_Questions == 1)
             {
                 if (Mark_for_review_check_box.IsChecked == false)
                 {
-                    RemoveMarkedQuestionOnceItReview(Quesions_Counter);
-                    RemoveMarkedQuestionOnceItReview(Quesions_Counter);
+                    RemoveMarkedQuestionOnceItReview(Questions_Counter);
+                    RemoveMarkedQuestionOnceItReview(Questions_Counter);
                     // The marked count never drops below zero.
                     Marked_Questions = Marked_Questions > 0 ? --Marked_Questions : 0;
                 }
@@ -367,25 +367,25 @@ namespace JalraTro
                 {
                     total_Question_Label.Text = "Of   " + Total_Question_TextBlock.Text.ToString() + "  Marked  " + Marked_Questions;
                     // Display_Counter is the position shown to the candidate; in random mode it
-                    // picks the next question, otherwise Quesions_Counter simply increases by one.
+                    // picks the next question, otherwise Questions_Counter simply increases by one.
                     Display_Counter = Display_Counter + 1;
                     if (Properties.Settings.Default.IsRnadom.Equals("1"))
                     {
 
-                        Quesions_Counter = R.GetRandomValue(Display_Counter);
+                        Questions_Counter = R.GetRandomValue(Display_Counter);
                     }
                     else
                     {
-                        Quesions_Counter = Quesions_Counter + 1;
+                        Questions_Counter = Questions_Counter + 1;
                     }
                     Current_Question_Label.Text = Display_Counter.ToString();
                     Question_No_TextBlock.Text = "Q " + Display_Counter + ")";
                     // Buttons are reset before loading, so choices from the last question do not
                     // carry over to the new one.
                     Reset_Buttons();
-                    RetrieveQuestions(Quesions_Counter);
+                    RetrieveQuestions(Questions_Counter);
 
-                    RetrieveQuestions(Quesions_Counter);
+                    RetrieveQuestions(Questions_Counter);
                     // Previous is only enabled from the second shown question onward.
                     if (Display_Counter > 1)
                         Previous_Button.IsEnabled = true;
@@ -440,7 +440,7 @@ namespace JalraTro
             try
             {
                 // Show_Pause_Button is inverted: 0 shows the pause button and 1 hides it, as
-                // InitilizeQuiz reads it.
+                // InitializeQuiz reads it.
                 if (Pause_Button_Enabled.IsChecked == true)
                 {
                     Show_Pause_Button = 0;
@@ -524,7 +524,7 @@ namespace JalraTro
 
                     Properties.Settings.Default.Question_Range1 = Convert.ToInt32(Question_Range1_Textbox.Text);
                     Properties.Settings.Default.Question_Range2 = Convert.ToInt32(Question_Range2_Textbox.Text);
-                    // A value of 1 marks range mode; InitilizeQuiz then takes the count from the
+                    // A value of 1 marks range mode; InitializeQuiz then takes the count from the
                     // range, not from this value.
                     Properties.Settings.Default.TotalQuestion_to_be_Taken = 1; //1=>true
                     Exams_Settings_Grid.Visibility = Visibility.Hidden;
@@ -634,7 +634,7 @@ namespace JalraTro
             }
         }
 
-        public void InitilizeQuiz()
+        public void InitializeQuiz()
         {
 
 
@@ -654,18 +654,18 @@ namespace JalraTro
             // question set from 1 to total_Question.
             if (Properties.Settings.Default.Question_Range1 == 0 && Properties.Settings.Default.Question_Range2 == 0)
             {
-                HelperVariables.RnadomMinRange = 1;
+                HelperVariables.RandomMinRange = 1;
                 HelperVariables.RandomMaxRange = total_Question;
-                R.Customize_Random(HelperVariables.RnadomMinRange, HelperVariables.RandomMaxRange);
+                R.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
             }
             else
             {
-                HelperVariables.RnadomMinRange = Properties.Settings.Default.Question_Range1;
+                HelperVariables.RandomMinRange = Properties.Settings.Default.Question_Range1;
                 HelperVariables.RandomMaxRange = Properties.Settings.Default.Question_Range2;
                 // check starts at 1 and becomes Range1 only when a range is set, so it is both the
                 // first question fetched in order and the flag tested below.
                 check = Properties.Settings.Default.Question_Range1;
-                R.Customize_Random(HelperVariables.RnadomMinRange, HelperVariables.RandomMaxRange);
+                R.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
             }
             time = Properties.Settings.Default.Timer;
             //This is used to set the total number of Question in a exam to be taken
@@ -696,9 +696,9 @@ namespace JalraTro
                     Total_Question_TextBlock.Text = (a + 1).ToString();
                     total_Question = a + 1;
                     rem_questions = total_Question - 1;
-                    // Sequential mode starts counting from Range1, so Quesions_Counter is an
+                    // Sequential mode starts counting from Range1, so Questions_Counter is an
                     // absolute question number rather than a position within the exam.
-                    Quesions_Counter = Properties.Settings.Default.Question_Range1;
+                    Questions_Counter = Properties.Settings.Default.Question_Range1;
                     Remaining_Questions_Text_block.Text = rem_questions.ToString();
                 }
             }
@@ -706,7 +706,7 @@ namespace JalraTro
             total_Question_Label.Text = "Of   " + Total_Question_TextBlock.Text.ToString() + "  Marked  " + Marked_Questions;
             Current_Question_Label.Text = Display_Counter.ToString();
             Question_No_TextBlock.Text = "Q " + Display_Counter + ")";
-            InitilizeTreeViewer(total_Question, HelperVariables.PaperName);
+            InitializeTreeViewer(total_Question, HelperVariables.PaperName);
             //Reset the Previous_Button Status;
             Previous_Button.IsEnabled = false;
             // Options that the question loaded at window load collapsed are shown again.
@@ -718,14 +718,14 @@ namespace JalraTro
                 // question and once to store it, so both calls must give the same number for this
                 // position.
                 RetrieveQuestions(R.GetRandomValue(Display_Counter));
-                Quesions_Counter = R.GetRandomValue(Display_Counter);
+                Questions_Counter = R.GetRandomValue(Display_Counter);
             }
             else
             {
                 RetrieveQuestions(check);
             }
             //Here Starts the watch of time
-            // Removing the handler before adding it keeps it attached once, although InitilizeQuiz
+            // Removing the handler before adding it keeps it attached once, although InitializeQuiz
             // runs at window load and again on Begin.
             dispatcherTimer.Tick -= dispatcherTimer_Tick;
             dispatcherTimer.Tick += dispatcherTimer_Tick;

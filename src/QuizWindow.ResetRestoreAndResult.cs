@@ -77,7 +77,7 @@ namespace JalraTro
 
             // The mark-for-review return flag is cleared here, so a caller coming back from the
             // review list must set it again after this reset.
-            IsCommingBack_FromMarkedReview_Quesions = 0;
+            IsComingBack_FromMarkedReview_Questions = 0;
 
             Mark_for_review_check_box.IsChecked = false;
 
@@ -157,7 +157,7 @@ namespace JalraTro
             {
                 CandidateName_Textbox.Text = Properties.Settings.Default.Candidate_Name;
             }
-            InitilizeQuiz();
+            InitializeQuiz();
 
         }
 
@@ -189,9 +189,9 @@ namespace JalraTro
                 // empty or non-numeric text throws FormatException and the catch skips the whole
                 // result screen.
                 GetResults.TotalQuestion = Convert.ToInt32(Total_Question_TextBlock.Text);
-                GetResults.WrongeAnswer = GetResults.TotalQuestion - GetResults.CorrectAnswer;
+                GetResults.WrongAnswer = GetResults.TotalQuestion - GetResults.CorrectAnswer;
                 
-                // Incorrect is answered minus correct, while WrongeAnswer above is total minus
+                // Incorrect is answered minus correct, while WrongAnswer above is total minus
                 // correct and so also counts unanswered questions. Example: 40 questions, 30
                 // answered, 25 correct gives 5 shown here and 15 stored.
                 Total_InCorrect.Content = (GetResults.AttemptAnswered - GetResults.CorrectAnswer).ToString();
@@ -326,7 +326,7 @@ namespace JalraTro
                 // questions yields 0.
                 while (DataReader.Read())
                 {
-                    TotalQuestionInPaper_Comapring_T_Range = DataReader.GetInt32(0);
+                    TotalQuestionInPaper = DataReader.GetInt32(0);
 
                     Total_Question_TextBlock.Text = DataReader.GetInt32(0).ToString();
                     Total_Quesiton_Textbox.Text = DataReader.GetInt32(0).ToString();
@@ -357,7 +357,7 @@ namespace JalraTro
                 RealQNo.Clear();
                 QidArrayList.Clear();
                 AnswerArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
 
                 SQLiteConnection myConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 myConnection.Open();
@@ -376,7 +376,7 @@ namespace JalraTro
                     MarkedNos++;
                     // Question text stores the apostrophe as the token "&sp4", which is turned
                     // back into "'" for display.
-                    QuesionsArrayList.Add(Getreader.GetString(1).Replace("&sp4", "'"));
+                    QuestionsArrayList.Add(Getreader.GetString(1).Replace("&sp4", "'"));
                 }
                 Getreader.Close();
 
@@ -413,9 +413,9 @@ namespace JalraTro
 
                 // This indexes AnswerArrayList and QidArrayList by the question count; if they are
                 // shorter, an out-of-range exception is swallowed by the empty catch.
-                for (int i = 0; i < QuesionsArrayList.Count; i++)
+                for (int i = 0; i < QuestionsArrayList.Count; i++)
                 {
-                    dtable.Rows.Add(QidArrayList[i].ToString(), QuesionsArrayList[i].ToString().Replace("<br>", ""), AnswerArrayList[i].ToString().Replace("<br>", ""));
+                    dtable.Rows.Add(QidArrayList[i].ToString(), QuestionsArrayList[i].ToString().Replace("<br>", ""), AnswerArrayList[i].ToString().Replace("<br>", ""));
                 }
                 DataGrid_MarkedQuestions.DataContext = dtable.DefaultView;
                 DataGrid_MarkedQuestions.DataContext = dtable.DefaultView;
@@ -423,7 +423,7 @@ namespace JalraTro
                 // Indexes and RealQNo are kept after this clear, unlike the three lists cleared
                 // here.
                 AnswerArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
                 QidArrayList.Clear();
             }
             catch (Exception)

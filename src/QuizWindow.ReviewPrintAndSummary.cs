@@ -28,7 +28,7 @@ namespace JalraTro
         /// <summary>
         /// Removes the marked Question after Review
         /// </summary>
-        void RemoveMarkedQuestionOnceItReview(int Quesions_Counter)
+        void RemoveMarkedQuestionOnceItReview(int Questions_Counter)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace JalraTro
 
 
                 SQLiteCommand command = new SQLiteCommand("delete from MarkedAnswers where QuestionId=@qid", sqliteConnection);
-                command.Parameters.AddWithValue("@qid", Quesions_Counter);
+                command.Parameters.AddWithValue("@qid", Questions_Counter);
                 // The delete runs through ExecuteReader. Closing the reader finishes the
                 // statement, and no row count is checked.
                 SQLiteDataReader sqlite_datareader = command.ExecuteReader();
@@ -259,13 +259,13 @@ namespace JalraTro
                     // This flag tells the question flow that navigation came from the
                     // marked-review list. The checkbox is then pre-checked because every row here
                     // is marked.
-                    IsCommingBack_FromMarkedReview_Quesions = 1;
+                    IsComingBack_FromMarkedReview_Questions = 1;
 
                     Mark_for_review_check_box.IsChecked = true;
-                    // The question is loaded before Quesions_Counter is updated, so
+                    // The question is loaded before Questions_Counter is updated, so
                     // RetrieveQuestions gets its id from the argument rather than from the field.
                     RetrieveQuestions(RealQNo[index]);
-                    Quesions_Counter = RealQNo[index];
+                    Questions_Counter = RealQNo[index];
                     MarkedQuestionGrid.Visibility = Visibility.Hidden;
                     TreeViewer.Visibility = Visibility.Visible;
 
@@ -384,17 +384,17 @@ namespace JalraTro
                 // Every edit clamps the values to the paper's question count. The total must be
                 // from 1 to that count, and range bounds must be from 0 to that count. A box with
                 // empty or non-numeric text is skipped, and the others are still checked.
-                if (int.TryParse(Total_Quesiton_Textbox.Text, out int total) && (total > TotalQuestionInPaper_Comapring_T_Range || total <= 0))
+                if (int.TryParse(Total_Quesiton_Textbox.Text, out int total) && (total > TotalQuestionInPaper || total <= 0))
                 {
-                    Total_Quesiton_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
+                    Total_Quesiton_Textbox.Text = (TotalQuestionInPaper).ToString();
                 }
-                if (int.TryParse(Question_Range1_Textbox.Text, out int range1) && (range1 > TotalQuestionInPaper_Comapring_T_Range || range1 < 0))
+                if (int.TryParse(Question_Range1_Textbox.Text, out int range1) && (range1 > TotalQuestionInPaper || range1 < 0))
                 {
-                    Question_Range1_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
+                    Question_Range1_Textbox.Text = (TotalQuestionInPaper).ToString();
                 }
-                if (int.TryParse(Question_Range2_Textbox.Text, out int range2) && (range2 > TotalQuestionInPaper_Comapring_T_Range || range2 < 0))
+                if (int.TryParse(Question_Range2_Textbox.Text, out int range2) && (range2 > TotalQuestionInPaper || range2 < 0))
                 {
-                    Question_Range2_Textbox.Text = (TotalQuestionInPaper_Comapring_T_Range).ToString();
+                    Question_Range2_Textbox.Text = (TotalQuestionInPaper).ToString();
                 }
             }
             catch (Exception Ex)
@@ -568,7 +568,7 @@ namespace JalraTro
             {
                 Timer_TextBlock.Visibility = Visibility.Hidden;
                 QidArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
                 CorrectAnswersArray.Clear();
                 sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqliteConnection.Open();
@@ -585,7 +585,7 @@ namespace JalraTro
                     QidArrayList.Add(SQLiteDataReader221.GetInt32(0).ToString());
                     // The stored text uses "Ç" in place of an apostrophe. It is turned back before
                     // display, here and everywhere the Questions and Answers tables are read.
-                    QuesionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
+                    QuestionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
                     MyOptions = SQLiteDataReader221.GetString(2).Replace("Ç", "'");
                     // Correct answers use the same comma format as chosen answers and get the same
                     // per-line split, so both columns read alike.
@@ -656,7 +656,7 @@ namespace JalraTro
                 table.Columns.Add("Questions");
                 table.Columns.Add("Selected Answer");
                 table.Columns.Add("Correct Answer");
-                for (int i = 0; i < QuesionsArrayList.Count; i++)
+                for (int i = 0; i < QuestionsArrayList.Count; i++)
                 {
                     // Rows pair by position: question i from the first query, answer i from the
                     // ordered Result read and CorrectAnswersArray[i]. The first query has no ORDER
@@ -665,14 +665,14 @@ namespace JalraTro
                     // in the same QuestionId order and hold the same count. A shorter answer or
                     // correct-answer list throws here, and the catch below logs it and leaves the
                     // grid empty.
-                    object[] row = { (i + 1).ToString(), QuesionsArrayList[i].ToString().Replace("<br>", "\n"), AnswerArrayList[i].ToString().Trim(','),CorrectAnswersArray[i].ToString()};
+                    object[] row = { (i + 1).ToString(), QuestionsArrayList[i].ToString().Replace("<br>", "\n"), AnswerArrayList[i].ToString().Trim(','),CorrectAnswersArray[i].ToString()};
                     table.Rows.Add(row);
                 }
                 ReviewDataGrid_Questions.DataContext = table.DefaultView;
                 // The shared lists are emptied after binding so the next summary or result build
                 // starts from nothing.
                 AnswerArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
                 QidArrayList.Clear();
                 IsTrue_False.Clear();
                 Result_Review_Quesitons.Visibility = Visibility.Visible;
@@ -911,7 +911,7 @@ namespace JalraTro
 
                 int index = Summary_DataGrid_MarkedQuestions.SelectedIndex;
 
-                Quesions_Counter = SummaryQid[index];
+                Questions_Counter = SummaryQid[index];
                 RetrieveQuestions(Convert.ToInt32(SummaryQid[index]));
                 SummaryDataGrid.Visibility = Visibility.Hidden;
                 Quiz_Grid.Visibility = Visibility.Visible;
@@ -941,7 +941,7 @@ namespace JalraTro
             {
 
                 QidArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
                 SummaryQid.Clear();
                 SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=vegito.sqlite; version=3 ; Journal Mode=off", true);
                 sqliteConnection.Open();
@@ -954,7 +954,7 @@ namespace JalraTro
                 {
                     QidArrayList.Add(SQLiteDataReader221.GetInt32(0).ToString());
 
-                    QuesionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
+                    QuestionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
                     // SummaryQid is cleared above, so the selection handler's lookup by grid row
                     // matches the table built here.
                     SummaryQid.Add(SQLiteDataReader221.GetInt32(0));
@@ -1014,19 +1014,19 @@ namespace JalraTro
                 table.Columns.Add("Marked");
 
 
-                for (int i = 0; i < QuesionsArrayList.Count; i++)
+                for (int i = 0; i < QuestionsArrayList.Count; i++)
                 {
-                    // Rows pair by index across QuesionsArrayList, AnswerArrayList and
+                    // Rows pair by index across QuestionsArrayList, AnswerArrayList and
                     // markedreview. This holds only if the questions query returns rows in the
                     // same QuestionId order as the Result read, which is ordered. Fewer Result
                     // rows than questions throws out of range, and the catch then logs it and
                     // skips the visibility switch and End_Exam_Confirmed.
-                    object[] row = { (i + 1).ToString(), QuesionsArrayList[i].ToString().Replace("<br>", ""), AnswerArrayList[i].ToString().Replace("<br>", "").Trim(','),markedreview[i].ToString()};
+                    object[] row = { (i + 1).ToString(), QuestionsArrayList[i].ToString().Replace("<br>", ""), AnswerArrayList[i].ToString().Replace("<br>", "").Trim(','),markedreview[i].ToString()};
                     table.Rows.Add(row);
                 }
                 Summary_DataGrid_MarkedQuestions.DataContext = table.DefaultView;
                 AnswerArrayList.Clear();
-                QuesionsArrayList.Clear();
+                QuestionsArrayList.Clear();
                 QidArrayList.Clear();
                 IsTrue_False.Clear();
                 SummaryDataGrid.Visibility = Visibility.Visible;

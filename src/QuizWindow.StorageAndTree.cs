@@ -160,7 +160,7 @@ namespace JalraTro
            /// current paper, then restores the saved selection. The order matters: the option
            /// controls must be filled before their checked state is set.
            /// </summary>
-           private void Retrieve_Privious_Quesitons_With_Option_Selected(int Qid)
+           private void Retrieve_Previous_Questions_With_Option_Selected(int Qid)
           {
               try
               {
@@ -320,8 +320,8 @@ namespace JalraTro
 
                   }
                   Re1.Close();
-                  // Quesions_Counter is used as the number shown to the candidate.
-                  Question_No_TextBlock.Text = "Q " + Quesions_Counter + ")";
+                  // Questions_Counter is used as the number shown to the candidate.
+                  Question_No_TextBlock.Text = "Q " + Questions_Counter + ")";
                   SQLiteCommand Sql1 = new SQLiteCommand("select OPT from Result where QuestionId=@qid", con);
                   // The OPT lookup uses the id that StoreResult and UpdateStoreResult write. It has
                   // no PaperId filter: Result holds only the current exam's rows.
@@ -451,7 +451,7 @@ namespace JalraTro
           /// one child per question. Child i holds "Question i+1", so _ChildItems stays 0-based
           /// while question numbers are 1-based.
           /// </summary>
-          private void InitilizeTreeViewer(int TotalQuestions, string PaperName)
+          private void InitializeTreeViewer(int TotalQuestions, string PaperName)
           {
               try
               {
@@ -529,11 +529,11 @@ namespace JalraTro
               Display_Counter = Qid;
               if (JalraTro.Properties.Settings.Default.IsRnadom.Equals("1"))
               {
-                  Quesions_Counter = Qid;
+                  Questions_Counter = Qid;
               }
               else
               {
-                  Quesions_Counter = Qid;
+                  Questions_Counter = Qid;
               }
 
               Current_Question_Label.Text = Display_Counter.ToString();
@@ -541,8 +541,8 @@ namespace JalraTro
               // Reset_Buttons runs before loading so that checked states from the previous
               // question do not carry over.
               Reset_Buttons();
-              RetrieveQuestions(Quesions_Counter);
-              RetrieveQuestions(Quesions_Counter);
+              RetrieveQuestions(Questions_Counter);
+              RetrieveQuestions(Questions_Counter);
               if (Display_Counter > 1)
                   Previous_Button.IsEnabled = true;
               else
@@ -653,7 +653,7 @@ namespace JalraTro
               // The argument order must match the column order of ResultHistory: name, date,
               // paper, time, elapsed time, passing score, score, grade, total, correct, incorrect,
               // attempted.
-              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), HelperVariables.PaperName, Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.WrongeAnswer.ToString(), GetResults.AttemptAnswered.ToString());
+              StoreResultHistory(JalraTro.Properties.Settings.Default.Candidate_Name, Result_Date.Content.ToString(), HelperVariables.PaperName, Exam_Time.Content.ToString(), Exam_Elapsed_Time.Content.ToString(), Passing_Score.Content.ToString(), Your_Score_Textblock.Content.ToString(), Grade_TextBlock.Content.ToString(), GetResults.TotalQuestion.ToString(), GetResults.CorrectAnswer.ToString(), GetResults.WrongAnswer.ToString(), GetResults.AttemptAnswered.ToString());
 
               DeleteTemporaryTables();
               MainScreen Home = new MainScreen();

@@ -34,7 +34,7 @@ namespace JalraTro
             /// until they are set again.
             /// </summary>
             public static int CorrectAnswer { get; set; }
-            public static int WrongeAnswer { get; set; }
+            public static int WrongAnswer { get; set; }
             public static int AttemptAnswered { get; set; }
             public static double Correct_Answer_Percentage { get; set; }
             public static int IncorrectAnswer { get; set; }

@@ -32,14 +32,14 @@ namespace JalraTro
         private int time;
         Randoms R;
         DispatcherTimer dispatcherTimer = new DispatcherTimer();
-        List<string> QuesionsArrayList = new List<string>();
+        List<string> QuestionsArrayList = new List<string>();
         List<string> QidArrayList = new List<string>();
         List<string> AnswerArrayList = new List<string>();
         List<string> CorrectAnswersArray = new List<string>();
         List<string> IsTrue_False = new List<string>();
         private string _Paper_Name = "";
         private string _Paper_Title = "";
-        private int Quesions_Counter = 1;
+        private int Questions_Counter = 1;
         private int Display_Counter = 1;
         private int Question_Of_Question = 1;
         private int total_Question;
@@ -49,9 +49,9 @@ namespace JalraTro
         private List<int> RealQNo = new List<int>();
         private int Marked_Questions;
 
-        private int IsCommingBack_FromMarkedReview_Quesions;
+        private int IsComingBack_FromMarkedReview_Questions;
         static int Show_Pause_Button;
-        int TotalQuestionInPaper_Comapring_T_Range;
+        int TotalQuestionInPaper;
         private bool Button_Exit;
         private bool End_Exam_Confirmed;
         private bool NEXT_BUTTON_DOWN;
@@ -109,17 +109,17 @@ namespace JalraTro
                     Reset_Buttons();
                     // In random order, the question number comes from R, keyed on the display
                     // position one step back.
-                    Quesions_Counter = R.GetRandomValue(Display_Counter - 1);
-                    RetrieveQuestions(Quesions_Counter);
+                    Questions_Counter = R.GetRandomValue(Display_Counter - 1);
+                    RetrieveQuestions(Questions_Counter);
                 }
 
                 else
                 {
                     // Ordered mode steps back one question but never below 1: at question 1 the
                     // counter stays at 1.
-                    Quesions_Counter = (Quesions_Counter - 1) < 1 ? 1 : (Quesions_Counter - 1);
+                    Questions_Counter = (Questions_Counter - 1) < 1 ? 1 : (Questions_Counter - 1);
                 }
-                RetrieveQuestions(Quesions_Counter);
+                RetrieveQuestions(Questions_Counter);
                 // The review flag is read after the earlier question loads, so it reflects that
                 // question's box.
                 if (Mark_for_review_check_box.IsChecked == true)

@@ -33,40 +33,40 @@ namespace JalraTro
         {
             try
             {
-                TextBlock clickedImage = sender as TextBlock;
-                if (clickedImage.Name.Contains("E"))
+                TextBlock clickedText = sender as TextBlock;
+                if (clickedText.Name.Contains("E"))
                 {
                     Option_E_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("F"))
+                if (clickedText.Name.Contains("F"))
                 {
                     Option_F_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("G"))
+                if (clickedText.Name.Contains("G"))
                 {
                     Option_G_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("H"))
+                if (clickedText.Name.Contains("H"))
                 {
                     Option_H_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("I"))
+                if (clickedText.Name.Contains("I"))
                 {
                     Option_I_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("J"))
+                if (clickedText.Name.Contains("J"))
                 {
                     Option_J_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("K"))
+                if (clickedText.Name.Contains("K"))
                 {
                     Option_K_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("L"))
+                if (clickedText.Name.Contains("L"))
                 {
                     Option_L_Radio_button.IsChecked = true;
                 }
-                if (clickedImage.Name.Contains("M"))
+                if (clickedText.Name.Contains("M"))
                 {
                     Option_M_Radio_button.IsChecked = true;
                 }

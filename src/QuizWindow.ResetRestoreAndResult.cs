@@ -226,10 +226,10 @@ namespace JalraTro
                 // IndexOutOfRangeException and the outer catch then leaves the result screen
                 // hidden.
                 TimeSpan elapsed_time = new TimeSpan(Convert.ToInt32(timer_array[0]), Convert.ToInt32(timer_array[1]), Convert.ToInt32(timer_array[2]));
-                // Com_ is the configured total minus the displayed clock, the time used. Example:
-                // Timer 5400 and text "00:20:00" give Com_ and Exam_Elapsed_sec 4200.
-                double Com_=total_paper_time.TotalSeconds- elapsed_time.TotalSeconds;
-                int Exam_Elapsed_sec = Convert.ToInt32(Com_);
+                // usedSeconds is the configured total minus the displayed clock, the time used. Example:
+                // Timer 5400 and text "00:20:00" give usedSeconds and Exam_Elapsed_sec 4200.
+                double usedSeconds=total_paper_time.TotalSeconds- elapsed_time.TotalSeconds;
+                int Exam_Elapsed_sec = Convert.ToInt32(usedSeconds);
                 int hours_elapsed = Convert.ToInt32(Exam_Elapsed_sec) / 3600;
                 int temp_elapsed = Convert.ToInt32(Exam_Elapsed_sec) % 3600;
                 int minutes_elapsed = temp_elapsed / 60;

@@ -97,27 +97,27 @@ namespace JalraTro
                     // with "\n", so "a <br> b" becomes "a\nb\n", with a trailing newline.
                     string replaceStr = Question_TextBlock.Text.ToString().Replace("<br>", "\n");
 
-                    string str4 = string.Empty;
+                    string questionText = string.Empty;
 
                     string[] paragraphs = replaceStr.Split(new[] { '\n' });
                     for (i = 0; i < paragraphs.Length; ++i)
                     {
-                        str4 += paragraphs[i].Trim() + "\n";
+                        questionText += paragraphs[i].Trim() + "\n";
                     }
 
-                    Question_TextBlock.Text = str4;
+                    Question_TextBlock.Text = questionText;
 
                     Explanation_Text.Text = "";
 
-                    string str6 = string.Empty;
+                    string explanationText = string.Empty;
 
                     // The explanation gets the same normalization as the question text: "<br>"
                     // becomes a newline, each line is trimmed and ends with "\n".
                     Explanation_Text.Text = DataReader1.GetString(1).Replace("�", "'");
-                    string[] par2 = Explanation_Text.Text.ToString().Replace("<br>", "\n").Split(new[] { '\n' });
-                    for (i = 0; i < par2.Length; ++i)
+                    string[] explanationLines = Explanation_Text.Text.ToString().Replace("<br>", "\n").Split(new[] { '\n' });
+                    for (i = 0; i < explanationLines.Length; ++i)
                     {
-                        str6 += par2[i].Trim() + "\n";
+                        explanationText += explanationLines[i].Trim() + "\n";
                     }
 
                     string ExplanationImageList = string.Empty;
@@ -128,20 +128,20 @@ namespace JalraTro
                     // joined with no separator. For example, "Intro|pic.jpg|More\n" gives the text
                     // "IntroMore\n" and the image "pic.jpg". If several segments match, the last
                     // one wins. The image is trimmed of the "\n" that ends the last segment.
-                    if (str6.Contains("|"))
+                    if (explanationText.Contains("|"))
                     {
                         try
                         {
-                            string[] str33 = str6.Split(new[] { '|' });
-                            for (int k = 0; k < str33.Length; k++)
+                            string[] explanationParts = explanationText.Split(new[] { '|' });
+                            for (int k = 0; k < explanationParts.Length; k++)
                             {
-                                if (str33[k].ToString().Contains(".jpg") || str33[k].ToString().Contains(".jpeg"))
+                                if (explanationParts[k].ToString().Contains(".jpg") || explanationParts[k].ToString().Contains(".jpeg"))
                                 {
-                                    ExplanationImageList = str33[k].ToString().Trim();
+                                    ExplanationImageList = explanationParts[k].ToString().Trim();
                                 }
                                 else
                                 {
-                                    Explanation_Text.Text += str33[k].ToString();
+                                    Explanation_Text.Text += explanationParts[k].ToString();
                                 }
                             }
                         }
@@ -149,7 +149,7 @@ namespace JalraTro
                     }
                     else
                     {
-                        Explanation_Text.Text = str6;
+                        Explanation_Text.Text = explanationText;
                     }
 
                     // An image path that was named but whose file is absent gives a visible notice
@@ -174,13 +174,13 @@ namespace JalraTro
 
                     Correct_Answer_TextBlock.Text = "";
                     Correct_Answer_TextBlock.Text = "";
-                    Global_Correct_Answer_Text_Block = "";
+                    Global_Correct_Answer_Text = "";
                     // The displayed answer comes from CorrectAnswerOpt (column 3).
                     Correct_Answer_TextBlock.Text = DataReader1.GetString(3);
-                    Global_Correct_Answer_Text_Block = DataReader1.GetString(2).Replace("�", "'");
+                    Global_Correct_Answer_Text = DataReader1.GetString(2).Replace("�", "'");
                     // The global holds the CorrectAnswer column with each run of whitespace
                     // collapsed to one space.
-                    Global_Correct_Answer_Text_Block = Regex.Replace(Global_Correct_Answer_Text_Block, @"\s+", " ");
+                    Global_Correct_Answer_Text = Regex.Replace(Global_Correct_Answer_Text, @"\s+", " ");
                     answer = Correct_Answer_TextBlock.Text;
                 }
 
@@ -189,14 +189,14 @@ namespace JalraTro
                 // "1)B\n2)D\n" and "A,,C" becomes "1)A\n3)C\n".
                 if (Correct_Answer_TextBlock.Text.ToString().Contains(','))
                 {
-                    string ss = "";
-                    string[] ss2 = Correct_Answer_TextBlock.Text.ToString().Split(',');
-                    for (i = 0; i < ss2.Length; i++)
+                    string numberedAnswers = "";
+                    string[] answerParts = Correct_Answer_TextBlock.Text.ToString().Split(',');
+                    for (i = 0; i < answerParts.Length; i++)
                     {
-                        if (i >= 0 && ss2[i] != "")
-                            ss += Convert.ToInt32(i + 1) + ")" + ss2[i] + "\n";
+                        if (i >= 0 && answerParts[i] != "")
+                            numberedAnswers += Convert.ToInt32(i + 1) + ")" + answerParts[i] + "\n";
                     }
-                    Correct_Answer_TextBlock.Text = ss;
+                    Correct_Answer_TextBlock.Text = numberedAnswers;
                 }
 
                 // The first reader is closed before the second command runs on the same

@@ -577,16 +577,16 @@ namespace JalraTro
                 // listed. The order is whatever SQLite returns, since there is no ORDER BY.
                 SQLiteCommand cmd = new SQLiteCommand("select Questions.QuestionId,Question,CorrectAnswerOpt from Questions where QuestionId in (Select QuestionId from Result) and Paperid=@PID", sqliteConnection);
                 cmd.Parameters.AddWithValue("@PID", HelperVariables.PaperID);
-                SQLiteDataReader SQLiteDataReader221 = cmd.ExecuteReader();
+                SQLiteDataReader reader = cmd.ExecuteReader();
                 string MyOptions = "";
-                while (SQLiteDataReader221.Read())
+                while (reader.Read())
                 {
 
-                    QidArrayList.Add(SQLiteDataReader221.GetInt32(0).ToString());
+                    QidArrayList.Add(reader.GetInt32(0).ToString());
                     // The stored text uses "Ç" in place of an apostrophe. It is turned back before
                     // display, here and everywhere the Questions and Answers tables are read.
-                    QuestionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
-                    MyOptions = SQLiteDataReader221.GetString(2).Replace("Ç", "'");
+                    QuestionsArrayList.Add(reader.GetString(1).Replace("Ç", "'"));
+                    MyOptions = reader.GetString(2).Replace("Ç", "'");
                     // Correct answers use the same comma format as chosen answers and get the same
                     // per-line split, so both columns read alike.
                     if (MyOptions.ToString().Contains(','))
@@ -605,7 +605,7 @@ namespace JalraTro
                         CorrectAnswersArray.Add(MyOptions);
                     }
                 }
-                SQLiteDataReader221.Close();
+                reader.Close();
 
                 AnswerArrayList.Clear();
 
@@ -617,7 +617,7 @@ namespace JalraTro
                 sqlite_datareader2 = sqlite_cmd2.ExecuteReader();
 
                 List<string> list_of_answers = new List<string>();
-                string newantwer = string.Empty;
+                string selectedAnswer = string.Empty;
                 int answerindex = 0;
                 while (sqlite_datareader2.Read())
                 {
@@ -630,23 +630,23 @@ namespace JalraTro
                     }
                     else
                     {
-                        newantwer = sqlite_datareader2.GetString(0);
+                        selectedAnswer = sqlite_datareader2.GetString(0);
                         answerindex++;
 
                         // A multi-select answer is stored comma separated, for example "A,C",
                         // which becomes "A\nC\n" so each choice sits on its own line in the cell.
                         // The trailing newline stays, and the Trim(',') below has no effect on it.
-                        if (newantwer.ToString().Contains(','))
+                        if (selectedAnswer.ToString().Contains(','))
                         {
                             string s = "";
-                            string[] splits = newantwer.ToString().Split(',');
+                            string[] splits = selectedAnswer.ToString().Split(',');
                             for (int hh = 0; hh < splits.Length; hh++)
                             {
                                 s = s + splits[hh] + "\n";
                             }
-                            newantwer = s;
+                            selectedAnswer = s;
                         }
-                        AnswerArrayList.Add(newantwer);
+                        AnswerArrayList.Add(selectedAnswer);
                         }
                     }
                 sqlite_datareader2.Close();
@@ -709,8 +709,8 @@ namespace JalraTro
             SQLiteCommand cmd = new SQLiteCommand("select [OptionA],[OptionB],[OptionC],[OptionD],[OptionE],[OptionF],[OptionG],[OptionH],[OptionI],[OptionJ],[OptionK],[OptionL],[OptionM] from Answers where QuestionId=@Qid AND PaperId=@Pid", con);
             cmd.Parameters.AddWithValue("@Qid", Qid);
             cmd.Parameters.AddWithValue("@Pid", HelperVariables.PaperID);
-            SQLiteDataReader SQLiteDataReader221 = cmd.ExecuteReader();
-            while (SQLiteDataReader221.Read())
+            SQLiteDataReader reader = cmd.ExecuteReader();
+            while (reader.Read())
             {
                 // For multi-select answers such as "A,C", the text of each chosen option is
                 // appended with a ":" before it, giving ":textA:textC". The leading colon is part
@@ -721,55 +721,55 @@ namespace JalraTro
                     // OptionM.
                     if (options.Contains("A"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(0).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(0).Replace("Ç", "'");
                     }
                     if (options.Contains("B"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(1).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(1).Replace("Ç", "'");
                     }
                     if (options.Contains("C"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(2).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(2).Replace("Ç", "'");
                     }
                     if (options.Contains("D"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(3).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(3).Replace("Ç", "'");
                     }
                     if (options.Contains("E"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(4).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(4).Replace("Ç", "'");
                     }
                     if (options.Contains("F"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(5).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(5).Replace("Ç", "'");
                     }
                     if (options.Contains("G"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(6).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(6).Replace("Ç", "'");
                     }
                     if (options.Contains("H"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(7).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(7).Replace("Ç", "'");
                     }
                     if (options.Contains("I"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(8).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(8).Replace("Ç", "'");
                     }
                     if (options.Contains("J"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(9).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(9).Replace("Ç", "'");
                     }
                     if (options.Contains("K"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(10).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(10).Replace("Ç", "'");
                     }
                     if (options.Contains("L"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(11).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(11).Replace("Ç", "'");
                     }
                     if (options.Contains("M"))
                     {
-                        myoptions = myoptions + ":" + SQLiteDataReader221.GetString(12).Replace("Ç", "'");
+                        myoptions = myoptions + ":" + reader.GetString(12).Replace("Ç", "'");
                     }
                 }
                 else
@@ -778,55 +778,55 @@ namespace JalraTro
                     // letters appear without a comma, the last one in A to M order wins.
                     if (options.Contains("A"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(0).Replace("Ç", "'");
+                        myoptions = reader.GetString(0).Replace("Ç", "'");
                     }
                     if (options.Contains("B"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(1).Replace("Ç", "'");
+                        myoptions = reader.GetString(1).Replace("Ç", "'");
                     }
                     if (options.Contains("C"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(2).Replace("Ç", "'");
+                        myoptions = reader.GetString(2).Replace("Ç", "'");
                     }
                     if (options.Contains("D"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(3).Replace("Ç", "'");
+                        myoptions = reader.GetString(3).Replace("Ç", "'");
                     }
                     if (options.Contains("E"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(4).Replace("Ç", "'");
+                        myoptions = reader.GetString(4).Replace("Ç", "'");
                     }
                     if (options.Contains("F"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(5).Replace("Ç", "'");
+                        myoptions = reader.GetString(5).Replace("Ç", "'");
                     }
                     if (options.Contains("G"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(6).Replace("Ç", "'");
+                        myoptions = reader.GetString(6).Replace("Ç", "'");
                     }
                     if (options.Contains("H"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(7).Replace("Ç", "'");
+                        myoptions = reader.GetString(7).Replace("Ç", "'");
                     }
                     if (options.Contains("I"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(8).Replace("Ç", "'");
+                        myoptions = reader.GetString(8).Replace("Ç", "'");
                     }
                     if (options.Contains("J"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(9).Replace("Ç", "'");
+                        myoptions = reader.GetString(9).Replace("Ç", "'");
                     }
                     if (options.Contains("K"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(10).Replace("Ç", "'");
+                        myoptions = reader.GetString(10).Replace("Ç", "'");
                     }
                     if (options.Contains("L"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(11).Replace("Ç", "'");
+                        myoptions = reader.GetString(11).Replace("Ç", "'");
                     }
                     if (options.Contains("M"))
                     {
-                        myoptions = SQLiteDataReader221.GetString(12).Replace("Ç", "'");
+                        myoptions = reader.GetString(12).Replace("Ç", "'");
                     }
 
 
@@ -949,17 +949,17 @@ namespace JalraTro
                 SQLiteCommand cmd = new SQLiteCommand("select Questions.QuestionId,Question from Questions where QuestionId in (Select QuestionId from Result) and Paperid=@PID  ", sqliteConnection);
                 cmd.Parameters.AddWithValue("@PID", HelperVariables.PaperID);
 
-                SQLiteDataReader SQLiteDataReader221 = cmd.ExecuteReader();
-                while (SQLiteDataReader221.Read())
+                SQLiteDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    QidArrayList.Add(SQLiteDataReader221.GetInt32(0).ToString());
+                    QidArrayList.Add(reader.GetInt32(0).ToString());
 
-                    QuestionsArrayList.Add(SQLiteDataReader221.GetString(1).Replace("Ç", "'"));
+                    QuestionsArrayList.Add(reader.GetString(1).Replace("Ç", "'"));
                     // SummaryQid is cleared above, so the selection handler's lookup by grid row
                     // matches the table built here.
-                    SummaryQid.Add(SQLiteDataReader221.GetInt32(0));
+                    SummaryQid.Add(reader.GetInt32(0));
                 }
-                SQLiteDataReader221.Close();
+                reader.Close();
 
                 AnswerArrayList.Clear();
 

@@ -82,8 +82,8 @@ namespace JalraTro
                       Sql_Update_Answer.Parameters.AddWithValue("@select", SelectAnswer);
                       Sql_Update_Answer.Parameters.AddWithValue("@correct", IsCorrect);
                       Sql_Update_Answer.Parameters.AddWithValue("@opt", opt);
-                      SQLiteDataReader ExecuteNonQuery1 = Sql_Update_Answer.ExecuteReader();
-                      ExecuteNonQuery1.Close();
+                      SQLiteDataReader reader = Sql_Update_Answer.ExecuteReader();
+                      reader.Close();
                   }
                   else
                   {
@@ -93,8 +93,8 @@ namespace JalraTro
                       Sql_Update_Answer.Parameters.AddWithValue("@opt", opt);
                       Sql_Update_Answer.Parameters.AddWithValue("@pid", HelperVariables.PaperID);
                       Sql_Update_Answer.Parameters.AddWithValue("@qid", Qid);
-                      SQLiteDataReader ExecuteNonQuery1 = Sql_Update_Answer.ExecuteReader();
-                      ExecuteNonQuery1.Close();
+                      SQLiteDataReader reader = Sql_Update_Answer.ExecuteReader();
+                      reader.Close();
                   }
                   con.Close();
                   Flag = 0;
@@ -141,8 +141,8 @@ namespace JalraTro
                   Sql_Update_Answer.Parameters.AddWithValue("@opt", opt);
                   Sql_Update_Answer.Parameters.AddWithValue("@pid", HelperVariables.PaperID);
                   Sql_Update_Answer.Parameters.AddWithValue("@qid", Qid);
-                  SQLiteDataReader ExecuteNonQuery1 = Sql_Update_Answer.ExecuteReader();
-                  ExecuteNonQuery1.Close();
+                  SQLiteDataReader reader = Sql_Update_Answer.ExecuteReader();
+                  reader.Close();
                   con.Close();
               }
               catch (Exception ex)
@@ -185,10 +185,10 @@ namespace JalraTro
                       Explanation_Text.Text = Re.GetString(1).ToString().Replace("&#39", "'");
 
                       Correct_Answer_TextBlock.Text = "";
-                      Global_Correct_Answer_Text_Block = "";
+                      Global_Correct_Answer_Text = "";
                       Correct_Answer_TextBlock.Text = Re.GetString(3);
-                      Global_Correct_Answer_Text_Block = Re.GetString(2).ToString().Replace("&#39", "'");
-                      Global_Correct_Answer_Text_Block = Regex.Replace(Global_Correct_Answer_Text_Block, @"\s+", " ");
+                      Global_Correct_Answer_Text = Re.GetString(2).ToString().Replace("&#39", "'");
+                      Global_Correct_Answer_Text = Regex.Replace(Global_Correct_Answer_Text, @"\s+", " ");
 
                       Options = Correct_Answer_TextBlock.Text;
                   }
@@ -459,9 +459,9 @@ namespace JalraTro
                   TreeViewItem item = new TreeViewItem();
                   // The question items get this window's own mouse handlers through their style.
                   item.ItemContainerStyle = CreateTreeViewItemStyle();
-                  string[] spilt = { " - " };
+                  string[] separator = { " - " };
                   int count = 0;
-                  item.Header = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
+                  item.Header = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(separator, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
 
                   // With TotalQuestions set to 0 the root has no children. A negative value makes
                   // the array allocation throw, and the empty catch then leaves the tree
@@ -497,10 +497,10 @@ namespace JalraTro
           {
               try
               {
-                  string Main_Record = (e.NewValue as TreeViewItem).Header.ToString();
+                  string header = (e.NewValue as TreeViewItem).Header.ToString();
                   // The question number is parsed from the header text "Question N". Selecting the
                   // root node makes the conversion throw, and the empty catch ignores it.
-                  TreeView_Selected_Index = Convert.ToInt32(Main_Record.Split(' ')[1]);
+                  TreeView_Selected_Index = Convert.ToInt32(header.Split(' ')[1]);
 
                   // Navigation runs only for selections caused by a mouse click, which is
                   // signalled by IsTreeViewItemClick. The flag is cleared afterwards so that
@@ -608,7 +608,7 @@ namespace JalraTro
               {
                   try
                   {
-                      string[] spilt = { " - " };
+                      string[] separator = { " - " };
                       Exam_Sub_Header.Text = HelperVariables.PaperName;
                       Paper_Name.Text = HelperVariables.PaperName;
                       TreeViewer.Visibility = Visibility.Hidden;
@@ -616,8 +616,8 @@ namespace JalraTro
                       // The paper name is split on " - ": the first part becomes the exam name and
                       // the second part the title. If the name contains "-" but not " - ", index 1
                       // throws, and the catch falls back to the whole name as the title.
-                      Paper_Name.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
-                      txttitle.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(spilt, StringSplitOptions.None)[1].ToString() : HelperVariables.PaperName;
+                      Paper_Name.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(separator, StringSplitOptions.None)[0].ToString() : HelperVariables.PaperName;
+                      txttitle.Text = (HelperVariables.PaperName.Contains("-")) ? HelperVariables.PaperName.Split(separator, StringSplitOptions.None)[1].ToString() : HelperVariables.PaperName;
                   }
                   catch (Exception)
                   {
@@ -740,8 +740,8 @@ namespace JalraTro
                   Sql_Insert_Result_History.Parameters.AddWithValue("@p10", p10 ?? "");
                   Sql_Insert_Result_History.Parameters.AddWithValue("@p11", p11 ?? "");
                   Sql_Insert_Result_History.Parameters.AddWithValue("@p12", p12 ?? "");
-                  SQLiteDataReader ExecuteNonQuery1 = Sql_Insert_Result_History.ExecuteReader();
-                  ExecuteNonQuery1.Close();
+                  SQLiteDataReader reader = Sql_Insert_Result_History.ExecuteReader();
+                  reader.Close();
                   con.Close();
               }
               catch (Exception ex)

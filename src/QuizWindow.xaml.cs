@@ -56,7 +56,7 @@ namespace JalraTro
         private bool End_Exam_Confirmed;
         private bool NEXT_BUTTON_DOWN;
         private bool IsPreviousClicked;
-        private string Global_Correct_Answer_Text_Block = "";
+        private string Global_Correct_Answer_Text = "";
         bool markPreviously;
         private bool Retrieve_Question_Initials;
         private int previous_Click_Checker;

@@ -20,7 +20,7 @@ namespace JalraTro {
     /// </summary>
     public partial class History : Window {
 
-        private string corrct = "";
+        private string correct = "";
         private string incorrect = "";
         private string answered = "";
 
@@ -87,10 +87,10 @@ namespace JalraTro {
                 Exam_Elapsed_Time.Content = (DataGrid_MarkedQuestions.SelectedCells[7].Column.GetCellContent(item) as TextBlock).Text;
                 Result_Date.Content = (DataGrid_MarkedQuestions.SelectedCells[8].Column.GetCellContent(item) as TextBlock).Text;
                 Total_Question_In_Paper.Content = (DataGrid_MarkedQuestions.SelectedCells[4].Column.GetCellContent(item) as TextBlock).Text;
-                corrct = (DataGrid_MarkedQuestions.SelectedCells[9].Column.GetCellContent(item) as TextBlock).Text;
+                correct = (DataGrid_MarkedQuestions.SelectedCells[9].Column.GetCellContent(item) as TextBlock).Text;
                 answered = (DataGrid_MarkedQuestions.SelectedCells[11].Column.GetCellContent(item) as TextBlock).Text;
-                Total_InCorrect.Content = (Convert.ToInt32(answered) - Convert.ToInt32(corrct)).ToString();
-                Total_Correct.Content = corrct;
+                Total_InCorrect.Content = (Convert.ToInt32(answered) - Convert.ToInt32(correct)).ToString();
+                Total_Correct.Content = correct;
                 Total_Answered.Content = answered;
                 Require_Percentage_Copy.Content = "70 %";
                 var data = Math.Round((Convert.ToDouble(Your_Score_Textblock.Content) / Convert.ToDouble(Total_Question_In_Paper.Content) * 100), 2);

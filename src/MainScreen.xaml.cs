@@ -30,7 +30,7 @@ namespace JalraTro
     {
         XmlDocument doc;
         string Selected_Paper;
-        string SafeFileName = "";
+        string PaperTitle = "";
         public string filetoDelete = "";
         Randoms Rand;
         BackgroundWorker worker = new BackgroundWorker();
@@ -272,7 +272,7 @@ namespace JalraTro
                 if (ofd.ShowDialog() == true)
                 {
 
-                    bool match_founded = false;
+                    bool match_found = false;
 
                     var FileLocation = ofd.FileName;
                     var CKFileName = ofd.SafeFileName;
@@ -303,11 +303,11 @@ namespace JalraTro
                         {
                             //Parse Xml
 
-                            var test = ofd.SafeFileName.ToString().Split('.');
+                            var nameParts = ofd.SafeFileName.ToString().Split('.');
                             // Rebuilds the path that DecryptFile wrote: the decrypted folder, the
                             // part of the name before the first dot, and ".xml". The two-part name
                             // check above keeps these names equal.
-                            FileLocation = DecrFolder + test[0].ToString() + ".xml";
+                            FileLocation = DecrFolder + nameParts[0].ToString() + ".xml";
 
                             string fileContent = System.IO.File.ReadAllText(FileLocation);
                             doc = new XmlDocument();
@@ -324,12 +324,12 @@ namespace JalraTro
                                 // NullReferenceException, which the catch turns into the default
                                 // title.
                                 XmlNode title = root.SelectSingleNode("/PAPER/EXAMTITLE");
-                                SafeFileName = title.InnerText;
+                                PaperTitle = title.InnerText;
                             }
                             catch (Exception)
                             {
 
-                                SafeFileName = "JalraTro Paper";
+                                PaperTitle = "JalraTro Paper";
                             }
 
                             // The decrypted XML is hidden after parsing. The whole raw folder is
@@ -342,27 +342,27 @@ namespace JalraTro
 
                                 // The loop does not break, so the error box shows once for each
                                 // row with the same title.
-                                if (item[1].ToString().Trim().Equals(SafeFileName.Trim()))
+                                if (item[1].ToString().Trim().Equals(PaperTitle.Trim()))
                                 {
                                     MaterialMessageBox.ShowError("Paper Already Exists");
-                                    match_founded = true;
+                                    match_found = true;
                                 }
 
                             }
 
-                            if (!match_founded)
+                            if (!match_found)
                             {
                                 filetoDelete = FileLocation;
-                                GlobalFileName = SafeFileName;
+                                GlobalFileName = PaperTitle;
                             
                              // The paper row is inserted first so that HelperVariables.PaperID
                              // holds its new id before the worker stores questions under it.
-                             StorePaper(SafeFileName);
+                             StorePaper(PaperTitle);
                              XMLParser(FileLocation);
 
                              }
 
-                            match_founded = false;
+                            match_found = false;
 
 
                         }
@@ -518,7 +518,7 @@ namespace JalraTro
             string OPTK = "NA";
             string OPTL = "NA";
             string OPTM = "NA";
-            string explaution="";
+            string explanation="";
             string question="",correctAnswer="";
             string is_Correct = "NA";
             string qImages = "NA";
@@ -907,12 +907,12 @@ namespace JalraTro
                             
                             var QText = node["EXPLANATION"].InnerText;
                         string detectimg = "";
-                            explaution = QText.Replace("<br>", "<br>");
+                            explanation = QText.Replace("<br>", "<br>");
                             string detectExp = "";
                             string[] detectImage = { "<br>"};
-                                if (explaution.Contains("<img src="))
+                                if (explanation.Contains("<img src="))
                                 {
-                                    var chkImage = explaution.Split(detectImage, StringSplitOptions.None);
+                                    var chkImage = explanation.Split(detectImage, StringSplitOptions.None);
                                     for (int i = 0; i < chkImage.Length; i++)
                                     {
                                         if (!chkImage[i].Contains("jpg"))
@@ -928,9 +928,9 @@ namespace JalraTro
                                 }
                                 else
                                 {
-                                    detectExp = Regex.Replace(explaution, @"\s+", " ");
+                                    detectExp = Regex.Replace(explanation, @"\s+", " ");
                                 }
-                            explaution = detectExp;
+                            explanation = detectExp;
                     }
                     
 
@@ -942,7 +942,7 @@ namespace JalraTro
                         // Questions and options are written in two separate inserts that share
                         // count and PaperID. A failure in one does not roll back the other,
                         // because each method logs and swallows its own exceptions.
-                        StoreQuestions(HelperVariables.PaperID, count, question, qImages, explaution,
+                        StoreQuestions(HelperVariables.PaperID, count, question, qImages, explanation,
                             _CorrectAnswerInnerText.Replace("<br>", ""),correctoptions);
 
                      
@@ -973,11 +973,11 @@ namespace JalraTro
                             OPTL = "NA";
                             OPTM = "NA";
                             // This value is replaced with an empty string four lines below.
-                            explaution = "N/A";
+                            explanation = "N/A";
                             qImages = "NA";
                             correctoptions = "";
                             is_Correct="";
-                            explaution = "";
+                            explanation = "";
                             question = "";
 
                     }
@@ -1076,7 +1076,7 @@ namespace JalraTro
             }
         }
 
-        private void StoreQuestions(int PaperID, int Questionid, string Question, string IsImage, string Explaination,
+        private void StoreQuestions(int PaperID, int Questionid, string Question, string IsImage, string Explanation,
          string CorrectAnswer,string CorrectOption)
         {
             try
@@ -1090,7 +1090,7 @@ namespace JalraTro
                 // text never contains '.
                 command.Parameters.AddWithValue("@question", Question.Trim().Replace("'", ""));
                 command.Parameters.AddWithValue("@isimage", IsImage ?? "");
-                command.Parameters.AddWithValue("@explanation", Explaination.Trim().Replace("'", ""));
+                command.Parameters.AddWithValue("@explanation", Explanation.Trim().Replace("'", ""));
                 command.Parameters.AddWithValue("@correctanswer", CorrectAnswer.Replace("'", ""));
                 command.Parameters.AddWithValue("@correctoption", CorrectOption ?? "");
                 SQLiteDataReader reader = command.ExecuteReader();
@@ -1154,7 +1154,7 @@ namespace JalraTro
         /// <summary>
         /// Writes only options A to E into Answers, in the same table that StoreOptions uses.
         /// </summary>
-        private void CorrctAnswers(int Questionid, string OPTA, string OPTB, string OPTC, string OPTD, string OPTE)
+        private void StoreOptionsAToE(int Questionid, string OPTA, string OPTB, string OPTC, string OPTD, string OPTE)
         {
 
 

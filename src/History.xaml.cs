@@ -98,7 +98,7 @@ namespace JalraTro {
                 Required_Score_Progressbar.Maximum = Convert.ToDouble(Total_Question_In_Paper.Content);
                 Required_Score_Progressbar.Value = Convert.ToDouble(Total_Question_In_Paper.Content) * 0.70;
                 Your_Score_Progressbar.Maximum = 100;
-                Your_Score_Progressbar.Value = Convert.ToDouble(data);
+                Your_Score_Progressbar.Value = data;
                 string[] stringSeparators = new string[] { " - " };
                 string p_name = (DataGrid_MarkedQuestions.SelectedCells[1].Column.GetCellContent(item) as TextBlock).Text;
                 try {

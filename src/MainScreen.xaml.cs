@@ -18,7 +18,6 @@ using System.Windows.Input;
 using System.Xml;
 using System.Xml.Serialization;
 using JalraTro.Properties;
-using BespokeFusion;
 using Environment = System.Environment;
 
 namespace JalraTro
@@ -234,7 +233,7 @@ namespace JalraTro
 
             }
 
-            catch (Exception p)
+            catch (Exception)
             {
                 
 
@@ -435,11 +434,8 @@ namespace JalraTro
             try
             {
 
-                var FileLocation = Location;
-
-
                 //Read Xml
-                var fileContent = File.ReadAllText(FileLocation);
+                var fileContent = File.ReadAllText(Location);
                 doc = new XmlDocument();
 
                 doc.LoadXml(fileContent);
@@ -519,16 +515,13 @@ namespace JalraTro
             string OPTL = "NA";
             string OPTM = "NA";
             string explanation="";
-            string question="",correctAnswer="";
+            string question="";
             string is_Correct = "NA";
             string qImages = "NA";
             string correctoptions="";
-            // exam and exam_title are not used further on. Only nodeList, the /PAPER/EXAM
-            // elements, drives the import.
-            var exam = doc.GetElementsByTagName("EXAM");
+            // Only nodeList, the /PAPER/EXAM elements, drives the import.
             XmlElement root = doc.DocumentElement;
             XmlNodeList nodeList = root.SelectNodes("/PAPER/EXAM");
-            XmlNode exam_title = doc.GetElementById("EXAMTITLE");
             foreach (XmlNode node in nodeList)
                 {
 
@@ -539,10 +532,7 @@ namespace JalraTro
                         {
                             qImages = GetQuestionImages(QText);
                         }
-                        var QImage = node["QUESTION"].GetAttribute("src");
-                        // Replacing "<br>" with itself changes nothing. The split below does the
-                        // real work.
-                        question = QText.Replace("<br>", "<br>");
+                        question = QText;
                         string[] detectImage = { "<br>" };
                         string finalString = "";
                         var chkImage = question.Split(detectImage, StringSplitOptions.None);
@@ -906,8 +896,7 @@ namespace JalraTro
                            
                             
                             var QText = node["EXPLANATION"].InnerText;
-                        string detectimg = "";
-                            explanation = QText.Replace("<br>", "<br>");
+                            explanation = QText;
                             string detectExp = "";
                             string[] detectImage = { "<br>"};
                                 if (explanation.Contains("<img src="))
@@ -936,9 +925,6 @@ namespace JalraTro
 
 
 
-                    // correctAnswer is computed but not passed on. Only the option letters and the
-                    // option texts are stored.
-                    correctAnswer = Regex.Replace(is_Correct, @"\s+", " ");
                         // Questions and options are written in two separate inserts that share
                         // count and PaperID. A failure in one does not roll back the other,
                         // because each method logs and swallows its own exceptions.

@@ -647,7 +647,7 @@ namespace JalraTro
                     RemoveMarkedQuestionOnceItReview(Questions_Counter);
                     RemoveMarkedQuestionOnceItReview(Questions_Counter);
                     // This lowers the count by one and never leaves it below zero.
-                    Marked_Questions = Marked_Questions-- > 0 ? Marked_Questions-- : 0;
+                    Marked_Questions = Marked_Questions > 0 ? --Marked_Questions : 0;
                     // The question is no longer marked, so storing it again without a reload (Back
                     // from Review Marked, then Next) does not lower the count a second time.
                     Retrieve_Question_Initials = false;

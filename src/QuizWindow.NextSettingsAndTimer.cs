@@ -773,9 +773,6 @@ namespace JalraTro
                 NextButtonLogicForTreeViewNavigation();
                 GetFinalizeResult();
             }
-            // This text is overwritten a few lines below by the padded form, so only the second
-            // assignment is ever shown.
-            Timer_TextBlock.Text = String.Format("0{0}:0{1}:0{2}", hour, min, sec);
             var Hours = (hour < 10) ? "0" + (hour).ToString() : (hour).ToString();
             var Minutes = (min < 10) ? "0" + (min).ToString() : (min).ToString();
             var Seconds = (sec < 10) ? "0" + (sec).ToString() : (sec).ToString();

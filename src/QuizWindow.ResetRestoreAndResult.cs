@@ -230,8 +230,8 @@ namespace JalraTro
                 // Timer 5400 and text "00:20:00" give usedSeconds and Exam_Elapsed_sec 4200.
                 double usedSeconds=total_paper_time.TotalSeconds- elapsed_time.TotalSeconds;
                 int Exam_Elapsed_sec = Convert.ToInt32(usedSeconds);
-                int hours_elapsed = Convert.ToInt32(Exam_Elapsed_sec) / 3600;
-                int temp_elapsed = Convert.ToInt32(Exam_Elapsed_sec) % 3600;
+                int hours_elapsed = Exam_Elapsed_sec / 3600;
+                int temp_elapsed = Exam_Elapsed_sec % 3600;
                 int minutes_elapsed = temp_elapsed / 60;
                 int seconds_elapsed = temp_elapsed % 60;
 
@@ -252,10 +252,10 @@ namespace JalraTro
                 Require_Percentage_Copy.Content = Math.Round(passing_Percent, 2) + "%";
                 Total_Question_In_Paper.Content = GetResults.TotalQuestion.ToString();
 
-                Required_Score_Progressbar.Maximum = Convert.ToDouble(GetResults.TotalQuestion);
+                Required_Score_Progressbar.Maximum = GetResults.TotalQuestion;
                 Required_Score_Progressbar.Value = Convert.ToDouble(Total_Question_TextBlock.Text) * .70;
-                Your_Score_Progressbar.Maximum = Convert.ToDouble(GetResults.TotalQuestion);
-                Your_Score_Progressbar.Value = Convert.ToDouble(GetResults.CorrectAnswer);
+                Your_Score_Progressbar.Maximum = GetResults.TotalQuestion;
+                Your_Score_Progressbar.Value = GetResults.CorrectAnswer;
                 Result_Paper_Name.Text = _Paper_Name;
                 Result_Paper_Title.Text = _Paper_Title;
 
@@ -368,12 +368,9 @@ namespace JalraTro
                 GetCommand.Parameters.AddWithValue("@PID", HelperVariables.PaperID);
 
                 SQLiteDataReader Getreader = GetCommand.ExecuteReader();
-                // MarkedNos is counted here but never read afterwards.
-                int MarkedNos = 1;
                 while (Getreader.Read())
                 {
                     RealQNo.Add(Getreader.GetInt32(0));
-                    MarkedNos++;
                     // Question text stores the apostrophe as the token "&sp4", which is turned
                     // back into "'" for display.
                     QuestionsArrayList.Add(Getreader.GetString(1).Replace("&sp4", "'"));

@@ -194,7 +194,7 @@ namespace JalraTro
                     for (i = 0; i < answerParts.Length; i++)
                     {
                         if (i >= 0 && answerParts[i] != "")
-                            numberedAnswers += Convert.ToInt32(i + 1) + ")" + answerParts[i] + "\n";
+                            numberedAnswers += (i + 1) + ")" + answerParts[i] + "\n";
                     }
                     Correct_Answer_TextBlock.Text = numberedAnswers;
                 }

@@ -302,7 +302,7 @@ namespace JalraTro
 
                 }
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
 
             }
@@ -397,7 +397,7 @@ namespace JalraTro
                     Question_Range2_Textbox.Text = (TotalQuestionInPaper).ToString();
                 }
             }
-            catch (Exception Ex)
+            catch (Exception)
             { }
         }
 
@@ -616,14 +616,12 @@ namespace JalraTro
                 SQLiteDataReader sqlite_datareader2;
                 sqlite_datareader2 = sqlite_cmd2.ExecuteReader();
 
-                List<string> list_of_answers = new List<string>();
                 string selectedAnswer = string.Empty;
-                int answerindex = 0;
                 while (sqlite_datareader2.Read())
                 {
                   
                     // A stored "0" or "00" means the question was left unanswered. Only other
-                    // values count toward answerindex and are reformatted.
+                    // values are reformatted.
                     if (sqlite_datareader2.GetString(0).Equals("00") || sqlite_datareader2.GetString(0).Equals("0"))
                     {
                         AnswerArrayList.Add("Not Answered");
@@ -631,7 +629,6 @@ namespace JalraTro
                     else
                     {
                         selectedAnswer = sqlite_datareader2.GetString(0);
-                        answerindex++;
 
                         // A multi-select answer is stored comma separated, for example "A,C",
                         // which becomes "A\nC\n" so each choice sits on its own line in the cell.
@@ -912,7 +909,7 @@ namespace JalraTro
                 int index = Summary_DataGrid_MarkedQuestions.SelectedIndex;
 
                 Questions_Counter = SummaryQid[index];
-                RetrieveQuestions(Convert.ToInt32(SummaryQid[index]));
+                RetrieveQuestions(SummaryQid[index]);
                 SummaryDataGrid.Visibility = Visibility.Hidden;
                 Quiz_Grid.Visibility = Visibility.Visible;
                 TreeViewer.Visibility = Visibility.Visible;
@@ -969,7 +966,6 @@ namespace JalraTro
                 SQLiteDataReader sqlite_datareader2;
                 sqlite_datareader2 = sqlite_cmd2.ExecuteReader();
 
-                List<string> list_of_answers = new List<string>();
                 List<string> markedreview = new List<string>();
                 while (sqlite_datareader2.Read())
                 {

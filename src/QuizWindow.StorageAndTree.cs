@@ -205,7 +205,7 @@ namespace JalraTro
                           {
                               if (MainAns[z] != "")
                               {
-                                  CorrectMultipleAns = CorrectMultipleAns + Convert.ToInt32(z + 1).ToString() + ")" + MainAns[z] + "\n";
+                                  CorrectMultipleAns = CorrectMultipleAns + (z + 1) + ")" + MainAns[z] + "\n";
                               }
                           }
                       }
@@ -594,7 +594,6 @@ namespace JalraTro
               try
               {
                   IsTreeViewItemClick = true;
-                  TreeViewItem tvItem = (sender as TreeViewItem);
                   // The preview handler sets the click flag and reuses the button-down logic, so
                   // selection happens even when the tree would otherwise handle the event first.
                   treeViewItem_MouseLeftButtonDown(sender, e);

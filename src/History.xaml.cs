@@ -93,12 +93,12 @@ namespace JalraTro {
                 Total_Correct.Content = correct;
                 Total_Answered.Content = answered;
                 Require_Percentage_Copy.Content = "70 %";
-                var data = Math.Round((Convert.ToDouble(Your_Score_Textblock.Content) / Convert.ToDouble(Total_Question_In_Paper.Content) * 100), 2);
-                Your_Percentage.Content = data.ToString();
+                var percentage = Math.Round((Convert.ToDouble(Your_Score_Textblock.Content) / Convert.ToDouble(Total_Question_In_Paper.Content) * 100), 2);
+                Your_Percentage.Content = percentage.ToString();
                 Required_Score_Progressbar.Maximum = Convert.ToDouble(Total_Question_In_Paper.Content);
                 Required_Score_Progressbar.Value = Convert.ToDouble(Total_Question_In_Paper.Content) * 0.70;
                 Your_Score_Progressbar.Maximum = 100;
-                Your_Score_Progressbar.Value = data;
+                Your_Score_Progressbar.Value = percentage;
                 string[] stringSeparators = new string[] { " - " };
                 string p_name = (DataGrid_MarkedQuestions.SelectedCells[1].Column.GetCellContent(item) as TextBlock).Text;
                 try {

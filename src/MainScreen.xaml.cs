@@ -533,9 +533,9 @@ namespace JalraTro
                             qImages = GetQuestionImages(QText);
                         }
                         question = QText;
-                        string[] detectImage = { "<br>" };
+                        string[] lineBreak = { "<br>" };
                         string finalString = "";
-                        var chkImage = question.Split(detectImage, StringSplitOptions.None);
+                        var chkImage = question.Split(lineBreak, StringSplitOptions.None);
                         for (int i = 0; i < chkImage.Length; i++)
                         {
                             if (!chkImage[i].ToString().Contains(".jpg") || chkImage[i].ToString().Contains(".jpeg"))
@@ -898,10 +898,10 @@ namespace JalraTro
                             var QText = node["EXPLANATION"].InnerText;
                             explanation = QText;
                             string detectExp = "";
-                            string[] detectImage = { "<br>"};
+                            string[] lineBreak = { "<br>"};
                                 if (explanation.Contains("<img src="))
                                 {
-                                    var chkImage = explanation.Split(detectImage, StringSplitOptions.None);
+                                    var chkImage = explanation.Split(lineBreak, StringSplitOptions.None);
                                     for (int i = 0; i < chkImage.Length; i++)
                                     {
                                         if (!chkImage[i].Contains("jpg"))

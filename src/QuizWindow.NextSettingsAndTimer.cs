@@ -372,7 +372,7 @@ namespace JalraTro
                     if (Properties.Settings.Default.IsRnadom.Equals("1"))
                     {
 
-                        Questions_Counter = R.GetRandomValue(Display_Counter);
+                        Questions_Counter = RandomOrder.GetRandomValue(Display_Counter);
                     }
                     else
                     {
@@ -656,7 +656,7 @@ namespace JalraTro
             {
                 HelperVariables.RandomMinRange = 1;
                 HelperVariables.RandomMaxRange = total_Question;
-                R.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
+                RandomOrder.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
             }
             else
             {
@@ -665,7 +665,7 @@ namespace JalraTro
                 // check starts at 1 and becomes Range1 only when a range is set, so it is both the
                 // first question fetched in order and the flag tested below.
                 check = Properties.Settings.Default.Question_Range1;
-                R.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
+                RandomOrder.Customize_Random(HelperVariables.RandomMinRange, HelperVariables.RandomMaxRange);
             }
             time = Properties.Settings.Default.Timer;
             //This is used to set the total number of Question in a exam to be taken
@@ -686,7 +686,7 @@ namespace JalraTro
                     total_Question = Properties.Settings.Default.TotalQuestion_to_be_Taken;
                     rem_questions = total_Question - 1;
                     Remaining_Questions_Text_block.Text = rem_questions.ToString();
-                    R.Customize_Random(1, Properties.Settings.Default.TotalQuestion_to_be_Taken);
+                    RandomOrder.Customize_Random(1, Properties.Settings.Default.TotalQuestion_to_be_Taken);
                 }
                 else
                 {
@@ -717,8 +717,8 @@ namespace JalraTro
                 // The random value for Display_Counter is asked for twice, once to load the
                 // question and once to store it, so both calls must give the same number for this
                 // position.
-                RetrieveQuestions(R.GetRandomValue(Display_Counter));
-                Questions_Counter = R.GetRandomValue(Display_Counter);
+                RetrieveQuestions(RandomOrder.GetRandomValue(Display_Counter));
+                Questions_Counter = RandomOrder.GetRandomValue(Display_Counter);
             }
             else
             {

@@ -30,7 +30,7 @@ namespace JalraTro
         private const int GWL_STYLE = -16;
         private const int WS_SYSMENU = 0x80000;
         private int time;
-        Randoms R;
+        Randoms RandomOrder;
         DispatcherTimer dispatcherTimer = new DispatcherTimer();
         List<string> QuestionsArrayList = new List<string>();
         List<string> QidArrayList = new List<string>();
@@ -76,7 +76,7 @@ namespace JalraTro
         public QuizWindow()
         {
             InitializeComponent();
-            R = new Randoms();
+            RandomOrder = new Randoms();
 
         }
 
@@ -107,9 +107,9 @@ namespace JalraTro
                 if (Properties.Settings.Default.IsRnadom.Equals("1"))
                 {
                     Reset_Buttons();
-                    // In random order, the question number comes from R, keyed on the display
+                    // In random order, the question number comes from RandomOrder, keyed on the display
                     // position one step back.
-                    Questions_Counter = R.GetRandomValue(Display_Counter - 1);
+                    Questions_Counter = RandomOrder.GetRandomValue(Display_Counter - 1);
                     RetrieveQuestions(Questions_Counter);
                 }
 

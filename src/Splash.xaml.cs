@@ -16,7 +16,7 @@ namespace JalraTro
         /// Create an iniatial interval and add 2 seconds
         /// so the splach screen can loaded..
         /// </summary>
-        int i;
+        int ticks;
         System.Windows.Threading.DispatcherTimer dispatcherTimer = new System.Windows.Threading.DispatcherTimer();
         
         /// <summary>
@@ -41,15 +41,15 @@ namespace JalraTro
 
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
-            i++;
+            ticks++;
             // Only the second tick opens the main screen, and the timer is stopped there. No
             // further ticks can open a second main screen.
-            if (i==2)
+            if (ticks==2)
             {
                 this.Hide();
                 dispatcherTimer.Stop();
-                MainScreen form1 = new MainScreen();
-                form1.Show();
+                MainScreen mainScreen = new MainScreen();
+                mainScreen.Show();
             }
         }
     }

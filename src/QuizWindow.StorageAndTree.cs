@@ -719,7 +719,7 @@ namespace JalraTro
           /// Null values are stored as empty strings, so no column in the history row receives NULL
           /// from this method.
           /// </summary>
-          private void StoreResultHistory(string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12)
+          private void StoreResultHistory(string candidateName, string examDate, string paperName, string examTime, string elapsedTime, string passingScore, string score, string grade, string totalQuestions, string correct, string incorrect, string attempted)
           {
               try
               {
@@ -727,18 +727,18 @@ namespace JalraTro
                   con.Open();
 
                   SQLiteCommand Sql_Insert_Result_History = new SQLiteCommand("insert into ResultHistory Values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)", con);
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p1", p1 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p2", p2 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p3", p3 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p4", p4 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p5", p5 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p6", p6 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p7", p7 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p8", p8 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p9", p9 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p10", p10 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p11", p11 ?? "");
-                  Sql_Insert_Result_History.Parameters.AddWithValue("@p12", p12 ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p1", candidateName ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p2", examDate ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p3", paperName ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p4", examTime ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p5", elapsedTime ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p6", passingScore ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p7", score ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p8", grade ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p9", totalQuestions ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p10", correct ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p11", incorrect ?? "");
+                  Sql_Insert_Result_History.Parameters.AddWithValue("@p12", attempted ?? "");
                   SQLiteDataReader reader = Sql_Insert_Result_History.ExecuteReader();
                   reader.Close();
                   con.Close();
